@@ -1,0 +1,129 @@
+using UnityEngine;
+
+/// <summary>
+/// Test component: keys or on-screen buttons load, read or place the Firm1 bundle from the project
+/// folder.
+/// </summary>
+public class assetbundleteset : MonoBehaviour {
+
+	bool isRestored;
+
+	void CreateBundle(string name)
+	{       
+		AssetBundle loadedAssetBundle = AssetBundle.LoadFromFile("Assets/Resources/Firm1q.bytes");
+
+		WWW cubeWWW = new WWW("");
+		// The WWW handle is built from an empty URL, so its assetBundle is read before any
+		// download has completed.
+		cubeWWW.assetBundle.mainAsset.name = loadedAssetBundle.mainAsset.name;
+		if (loadedAssetBundle.mainAsset == null) {
+			Debug.Log ("===Nope, sending isn't working");
+		} else {
+			AssetBundleCreateRequest request = AssetBundle.LoadFromMemoryAsync(cubeWWW.bytes);
+		
+			Debug.Log ("===YAY! sending: " + loadedAssetBundle.mainAsset.name);					
+		}
+	}
+	
+	void SerializeBundle(string name)
+	{
+		
+		// Resources.Load takes a path without extension, so this matches the Firm1q.bytes file on
+		// disk.
+		TextAsset fileAsText = Resources.Load (name + "q") as TextAsset;
+	
+		if (fileAsText != null)
+		{
+			
+		byte[] foo = fileAsText.bytes.Clone() as byte[];
+	
+
+		
+		Debug.Log ("===Byte[] ready");
+		}
+		else
+		{
+			Debug.Log ("===fileAsText is null");		
+		}
+		
+	}
+	
+	void RestoreBundle(string name)
+	{
+		// Only the first restore places an object; isRestored is set even when the bundle has no
+		// main asset.
+		if (isRestored == false)
+		{
+
+			Vector3 ve = new Vector3(0,0,0);
+			Quaternion q = new Quaternion(0,0,0,0);
+			
+			// Paths under Assets only exist while running in the editor.
+			AssetBundle deSerializedAsset = AssetBundle.LoadFromFile("Assets/Resources/"+name+"q.bytes");
+			
+			
+			if (deSerializedAsset.mainAsset == null) {
+				Debug.Log ("===Nope, this isn't working");
+			} else {	
+			
+
+				Object go = Instantiate (deSerializedAsset.mainAsset, ve, q);
+				Debug.Log ("===YAY! Found the gameobject: " + deSerializedAsset.mainAsset.name);
+			
+	
+			}
+	
+	
+			isRestored = true;
+		}
+
+	}
+
+	// Update is called once per frame
+	void Update ()
+	{
+		if (Input.GetKey (KeyCode.D)) 
+		{
+			CreateBundle("Firm1");
+		}
+		
+
+		if (Input.GetKey (KeyCode.S)) 
+		{
+			SerializeBundle("Firm1");
+		}
+
+		
+		if (Input.GetKey (KeyCode.A)) 
+		{
+			RestoreBundle("Firm1");
+		}
+	}
+   
+	void OnGUI()
+	{
+		GUI.skin.label.alignment = TextAnchor.MiddleCenter;
+		if (GUILayout.Button("CreateBundle"))
+		{
+			CreateBundle("Firm1");
+		}
+		
+		if (GUILayout.Button("SerializeBundle"))
+		{
+			SerializeBundle("Firm1");
+		}
+		
+		if (GUILayout.Button("RestoreBundle"))
+		{
+			RestoreBundle("Firm1");
+		}
+	}
+
+	void Start()
+	{
+
+	}
+
+
+
+}
