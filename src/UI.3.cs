@@ -101,6 +101,90 @@ public partial class UI : MonoBehaviourGUI
         }
     }
 
+    public void GetRepPers(int i, int f) // Персональный отчет и информационные блоки
+    {
+        output = new String[40, 40];
+
+        for (int k = 0; k < 39; k++)
+        {
+            for (int l = 0; l < 39; l++)
+            {
+                output[k, l] = string.Empty;
+            }
+        }
+
+        // Finances at the start of period i come from the period before it; period 0 has none.
+        int p = i > 0 ? i - 1 : 0;
+        Rep_pers r = GD.Gamez._Period[i]._Firm[f]._Rep_pers;
+        Rep_pers rp = GD.Gamez._Period[p]._Firm[f]._Rep_pers;
+        FirmData d = GD.Gamez._Period[i]._Firm[f]._FirmData;
+        Rep_indus ind = GD.Gamez._Period[i]._Rep_indus;
+
+        // Rows 0 to 11: the profit calculation, captions from group 23 item 4 to group 24 item 5.
+        float[] chp = { r.viruchka, r.sppt, r.val_dohod, d.mark, d.nir, r.amortiz, r.shtraf, r.stoim_hran, r.bank_proc, r.pribil_do, r.nalog, r.chist_prib };
+        for (int j = 0; j < 12; j++)
+        {
+            output[j, 0] = L.w[lngN, 23 + (j + 4) / 10, (j + 4) % 10];
+            output[j, 1] = chp[j].ToString("n0") + "$";
+        }
+
+        // Rows 0 and 1, columns 2 and 3: the warehouse.
+        output[0, 2] = L.w[lngN, 24, 6];
+        output[0, 3] = Mathf.Floor(r.zakazov).ToString("n0") + L.w[lngN, 5, 0];
+        output[1, 2] = L.w[lngN, 24, 7];
+        output[1, 3] = Mathf.Floor(r.naskladeed).ToString("n0") + L.w[lngN, 5, 0];
+
+        // Rows 2 to 13: the finances, column 3 without and column 4 with the additional loan.
+        float free = rp.nalichka - rp.zaymi - rp.zaymiex + ind.bank_predel;
+        float costs = d.proiz * r.sebes + d.mark + d.nir + d.invest;
+        float[,] sv = {
+            { rp.nalichka, rp.nalichka }, { rp.zaymi, rp.zaymi }, { ind.bank_predel, ind.bank_predel },
+            { rp.zaymiex, rp.zaymiex }, { 0, ind.bank_ex_predel }, { free, free + ind.bank_ex_predel } };
+        for (int j = 0; j < 6; j++)
+        {
+            output[j + 2, 2] = L.w[lngN, 24 + (j + 8) / 10, (j + 8) % 10];
+            output[j + 2, 3] = sv[j, 0].ToString("n0") + "$";
+            output[j + 2, 4] = sv[j, 1].ToString("n0") + "$";
+        }
+        output[8, 2] = L.w[lngN, 25, 5];
+        output[8, 3] = L.w[lngN, 25, 6];
+        output[8, 4] = L.w[lngN, 25, 7];
+        float[] zatr = { d.proiz * r.sebes, d.mark, d.nir, d.invest };
+        for (int j = 0; j < 4; j++)
+        {
+            output[j + 9, 2] = L.w[lngN, 25 + (j + 8) / 10, (j + 8) % 10];
+            output[j + 9, 3] = zatr[j].ToString("n0") + "$";
+            output[j + 9, 4] = output[j + 9, 3];
+        }
+        output[13, 2] = L.w[lngN, 25, 4];
+        output[13, 3] = (free - costs).ToString("n0") + "$";
+        output[13, 4] = (free + ind.bank_ex_predel - costs).ToString("n0") + "$";
+
+        // Rows 18 to 23: the factory floor.
+        output[18, 2] = L.w[lngN, 26, 2];
+        output[18, 3] = Mathf.Floor(r.moshed).ToString("n0") + L.w[lngN, 5, 0];
+        output[19, 2] = L.w[lngN, 26, 3];
+        output[19, 3] = r.dopvloj.ToString("n0") + "$";
+        output[20, 2] = L.w[lngN, 26, 4];
+        output[20, 3] = Mathf.Floor(r.moshsled).ToString("n0") + L.w[lngN, 5, 0];
+        output[21, 2] = L.w[lngN, 26, 5];
+        output[21, 3] = (r.moshed > 0 ? d.proiz * 100 / r.moshed : 0).ToString("n0") + "%";
+        output[22, 2] = L.w[lngN, 26, 6];
+        output[22, 3] = Mathf.Floor(r.sebes).ToString("n0") + "$";
+        output[23, 2] = L.w[lngN, 26, 7];
+        output[23, 3] = r.zanyato.ToString("n0") + L.w[lngN, 27, 3];
+
+        // Rows 24 to 28: the period's decision; rows 29 to 33: the one set for the next period.
+        string[] sol = {
+            d.price.ToString("n0") + "$", d.proiz.ToString("n0") + L.w[lngN, 5, 0], d.invest.ToString("n0") + "$", d.mark.ToString("n0") + "$", d.nir.ToString("n0") + "$",
+            price + "$", proiz.ToString("n0") + L.w[lngN, 5, 0], invest + "$", mark + "$", nir + "$" };
+        for (int j = 0; j < 10; j++)
+        {
+            output[j + 24, 2] = L.w[lngN, 26 + (j % 5 + 8) / 10, (j % 5 + 8) % 10];
+            output[j + 24, 3] = sol[j];
+        }
+    }
+
     public void GetDolya(int i) // 4 Таблица
     {
         // There is one row per firm: name in column 0 and market share in column 1.

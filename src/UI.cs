@@ -68,12 +68,12 @@ public partial class UI : MonoBehaviourGUI
 
     public enum crit
     {
-        ok, deficit, proizvodstvo, sklad, invest, price, nir, mark, p2, pers, ind, noset, chp, sv
+        price, ok, deficit, proizvodstvo, sklad, invest, nir, mark, p2, pers, ind, noset, chp, sv, vir, ch, np, dr, rt
     };
 
     public enum crit2
     {
-        chp, sv
+        chp, sv, svsr, sklad
     }
 
     private int wset;
@@ -81,10 +81,10 @@ public partial class UI : MonoBehaviourGUI
     public crit cr;
     public crit2 cr2;
     public enum faze {
-        stop, name, main, game, end, lang, register, invest, nir, mark, price, proiz, marketingstrategy, airlineticket, airlineobj, busticket, busobj,paperinvest, internetInvest, radioInvest, tvInvest, maginvest, outInvest,webmaster, deficit, sklad_shortage, substage3, choosejob_stage, choosejob_submit, no, store_proiz_part1, store_proiz_part2, store_sbyt_part1, store_sbyt_part2, store_price_part1, store_price_part2, store_nir, store_invest, payoff, m_menu, m_menu2, m_lobby, m_select, m_game, m_win
+        stop, name, main, game, end, lang, register, invest, nir, mark, price, proiz, marketingstrategy, airlineticket, airlineobj, busticket, busobj,paperinvest, internetInvest, radioInvest, tvInvest, maginvest, outInvest,webmaster, deficit, sklad_shortage, substage3, choosejob_stage, choosejob_submit, no, store_proiz_part1, store_proiz_part2, store_sbyt_part1, store_sbyt_part2, store_price_part1, store_price_part2, store_nir, store_invest, payoff, m_menu, m_menu2, m_lobby, m_select, m_game, m_win, main2, single, multi
     };
 
-    public enum dis { no,nadpis,report,prdata,manual,offline,yesno,yesnodist,price,price2,price3,price4,end,cena1,cena1_2,cena1_3,cena1_4,cena1_5,cena1_6,cena1_7,sku,sku_q,sku_r,sku_3,pnews,price5,price5_2,price5_3,personal,zp,invest,@event,nir,mark,mark2,mark3,mark4,mark5,nir2,nir3,nir4,nirsebestnoe,nirocenka,finans, marketing2,ok,ss,chp,win, fin, pf, ya, op, fo, pf_nir, realfix, concur1 ,chel1, chel2,no_m,startgame, metka, choosejob, choosejob_next, neopl, schedule }
+    public enum dis { no,nadpis,report,prdata,manual,offline,yesno,yesnodist,price,price2,price3,price4,end,cena1,cena1_2,cena1_3,cena1_4,cena1_5,cena1_6,cena1_7,sku,sku_q,sku_r,sku_3,pnews,price5,price5_2,price5_3,personal,zp,invest,@event,nir,mark,mark2,mark3,mark4,mark5,nir2,nir3,nir4,nirsebestnoe,nirocenka,finans, marketing2,ok,ss,chp,win, fin, pf, ya, op, fo, pf_nir, realfix, concur1 ,chel1, chel2,no_m,startgame, metka, choosejob, choosejob_next, neopl, schedule, chistpribil, dead, endg, ewxz, help1, howto, ml, news, npc, proiz, rblock_ceh, rblock_sklad, rep_indus, rep_pers }
 
     public enum err { no, deficit, sklad, proizvodstvo, pricevsplusysl, width, poterya, nirdeficit,invflows};
 

@@ -17,7 +17,7 @@ public class XML_lang:  MonoBehaviour
 {
 	public Lang L;
 	public GameObject _Player;
-	private UserData myData;
+	private UsrData myData;
 	private Rect _Save;
 	private Rect _Load;
 	private Rect _SaveMSG;
@@ -54,7 +54,7 @@ public class XML_lang:  MonoBehaviour
 	{		
 		_FileLocation = Application.dataPath;
 		_FileName = "eng";
-		myData = new UserData();
+		myData = new UsrData();
 		// V10428R38 Дополнительный массив для языков
 		L = new Lang ();
 		// The bounds are 20 languages, 50 groups and 50 items per group, so every index used below
