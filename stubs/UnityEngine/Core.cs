@@ -63,6 +63,7 @@ namespace UnityEngine
         }
 
         public bool activeSelf { get { return _active; } }
+        public bool activeInHierarchy { get { return _active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
         public bool active { get { return _active; } set { SetActive(value); } }
         internal bool InScene { get { return !destroyed && Engine.Objects.Contains(this); } }
 
@@ -92,6 +93,9 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>() { return GetComponent<T>(); }
 
+        /// <summary>The components of that type the object has, adding none.</summary>
+        public T[] GetComponents<T>() { return Components.OfType<T>().ToArray(); }
+
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         public Component AddComponent(Type type)
@@ -119,7 +123,7 @@ namespace UnityEngine
         /// <summary>The active objects that carry the tag, in the order they were made.</summary>
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
-            return Engine.Objects.Where(g => g._active && g.tag == tag).ToArray();
+            return Engine.Objects.Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
         }
 
         internal GameObject Clone()
@@ -145,6 +149,7 @@ namespace UnityEngine
     {
         public Vector3 position;
         public Vector3 eulerAngles;
+        public Transform parent;
 
         public void Rotate(Vector3 euler)
         {

@@ -98,9 +98,9 @@ namespace UnityEngine
         private static IEnumerable<Behaviour> Live()
         {
             foreach (GameObject go in Objects.ToArray())
-                if (!go.destroyed && go.activeSelf)
+                if (!go.destroyed && go.activeInHierarchy)
                     foreach (Behaviour b in go.Components.OfType<Behaviour>().ToArray())
-                        if (b.enabled && !go.destroyed && go.activeSelf) yield return b;
+                        if (b.enabled && !go.destroyed && go.activeInHierarchy) yield return b;
         }
 
         /// <summary>One frame of deltaTime seconds, in Unity's order.</summary>

@@ -1,0 +1,57 @@
+using Xunit;
+
+public class StartTests
+{
+    [Fact]
+    public void FirstStartStoresTheChosenLanguageAndOpensTheMainMenu()
+    {
+        using Player p = new Player();
+        string shown = p.Start();
+        Assert.Contains("scene: start", shown);
+        Assert.Contains("object b1: shown", shown);
+        shown = p.Do("start.btn_language1");
+        Assert.Contains("scene: test1", shown);
+        Assert.Contains("window wndMainMenu: open", shown);
+        Assert.Contains("1btn_single_txt: Single player", shown);
+        Assert.Contains("6btn_settings_txt: Settings", shown);
+        Assert.Equal("2", p.Pref("lang"));
+        Assert.Equal(0, p.Errors);
+    }
+
+    [Fact]
+    public void RussianChosenShowsTheMenuInRussian()
+    {
+        using Player p = new Player();
+        p.Start();
+        string shown = p.Do("start.btn_language2");
+        Assert.Equal("1", p.Pref("lang"));
+        Assert.DoesNotContain("Single player", shown);
+        Assert.Contains("1btn_single_txt: ", shown);
+    }
+
+    [Fact]
+    public void StartWithTheLanguageStoredSkipsTheButtons()
+    {
+        using Player p = new Player("{\"lang\":\"2\"}");
+        string shown = p.Start() + p.Do("wait 0.1");
+        Assert.DoesNotContain("object b1: shown", shown);
+        Assert.Contains("scene: test1", shown);
+        Assert.Contains("1btn_single_txt: Single player", shown);
+    }
+
+    [Fact]
+    public void QuitFromTheMainMenuEndsThePlayer()
+    {
+        using Player p = Player.English();
+        p.Do("UI.btnQuit");
+        Assert.True(p.Quit);
+    }
+
+    [Fact]
+    public void EscapeOnTheMainMenuEndsThePlayer()
+    {
+        using Player p = Player.English();
+        p.Do("key Escape");
+        Assert.True(p.Quit);
+    }
+}
