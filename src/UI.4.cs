@@ -641,6 +641,15 @@ public partial class UI : MonoBehaviourGUI {
 		C2.SetActive (false);
 		C3.SetActive (true);
 	}
+	public void btnKonkurFirm(int n)
+	{ 
+		if (PlayerPrefs.GetInt ("Snd") == 0) 
+		{
+			click5.GetComponent<AudioSource> ().Play ();  
+		}
+		sdvig = n;
+		disp = dis.concur1;
+	}
 	public void btnHome()
 	{ 
 		if (PlayerPrefs.GetInt ("Snd") == 0) 

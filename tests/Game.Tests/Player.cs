@@ -82,6 +82,12 @@ sealed class Player : IDisposable
         return f != null ? f.GetValue(o) : t.GetProperty(member).GetValue(o);
     }
 
+    /// <summary>Asserts that the screen showed the line, and shows the screen when it did not.</summary>
+    public static void Shows(string expected, string shown)
+    {
+        Xunit.Assert.True(shown.Contains(expected), "expected \"" + expected + "\" on the screen:\n" + shown);
+    }
+
     public int Errors { get { return (int)Static("UnityEngine.Engine", "Errors"); } }
     public bool Quit { get { return (bool)Static("UnityEngine.Engine", "QuitRequested"); } }
     public string Pref(string key) { return (string)Call("UnityEngine.PlayerPrefs", "GetString", key); }

@@ -7,13 +7,13 @@ public class StartTests
     {
         using Player p = new Player();
         string shown = p.Start();
-        Assert.Contains("scene: start", shown);
-        Assert.Contains("object b1: shown", shown);
+        Player.Shows("scene: start", shown);
+        Player.Shows("object b1: shown", shown);
         shown = p.Do("start.btn_language1");
-        Assert.Contains("scene: test1", shown);
-        Assert.Contains("window wndMainMenu: open", shown);
-        Assert.Contains("1btn_single_txt: Single player", shown);
-        Assert.Contains("6btn_settings_txt: Settings", shown);
+        Player.Shows("scene: test1", shown);
+        Player.Shows("window wndMainMenu: open", shown);
+        Player.Shows("1btn_single_txt: Single player", shown);
+        Player.Shows("6btn_settings_txt: Settings", shown);
         Assert.Equal("2", p.Pref("lang"));
         Assert.Equal(0, p.Errors);
     }
@@ -26,7 +26,7 @@ public class StartTests
         string shown = p.Do("start.btn_language2");
         Assert.Equal("1", p.Pref("lang"));
         Assert.DoesNotContain("Single player", shown);
-        Assert.Contains("1btn_single_txt: ", shown);
+        Player.Shows("1btn_single_txt: ", shown);
     }
 
     [Fact]
@@ -35,8 +35,8 @@ public class StartTests
         using Player p = new Player("{\"lang\":\"2\"}");
         string shown = p.Start() + p.Do("wait 0.1");
         Assert.DoesNotContain("object b1: shown", shown);
-        Assert.Contains("scene: test1", shown);
-        Assert.Contains("1btn_single_txt: Single player", shown);
+        Player.Shows("scene: test1", shown);
+        Player.Shows("1btn_single_txt: Single player", shown);
     }
 
     [Fact]
