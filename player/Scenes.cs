@@ -77,6 +77,7 @@ static class Scenes
         for (int i = 1; i <= 8; i++) Tagged("ip", "ip" + i, null).AddComponent<Image>();
         Labels("shop", 4, sh.shop1); Labels("shop", 6, sh.shop2); Labels("shop", 8, sh.shop3);
         Labels("settings_txt", 9, opt.wndOptions);
+        Label("Untagged", "InputFieldText", opt.wndOptions);
         foreach (string t in new[] { "btn_send", "btn_close", "btn_cancel", "btn_chp", "btn_svsr", "btn_sol", "btn_vir", "btn_price", "btn_np", "btn_dolya", "btn_raiting", "btn_send_sol", "btn_multi_repeat", "btn_back_multi" })
             Label(t, t + "_txt", null);
         foreach (var w in new[] { Tuple.Create("btnMarkRekl", ui.wndMark), Tuple.Create("btnnirRekl", ui.wndNir), Tuple.Create("btnInvest", ui.wndInvest) })

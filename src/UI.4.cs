@@ -784,6 +784,14 @@ public partial class UI : MonoBehaviourGUI {
 		}
 		disp = dis.howto;
 	}
+	public void btnHowtoPage(int page)
+	{ 
+		if (PlayerPrefs.GetInt ("Snd") == 0) 
+		{
+			click5.GetComponent<AudioSource> ().Play ();  
+		}
+		cpage = page;
+	}
 	public void btnMulti()
 	{ 
 		if (PlayerPrefs.GetInt ("Snd") == 0) 

@@ -88,6 +88,22 @@ sealed class Player : IDisposable
         Xunit.Assert.True(shown.Contains(expected), "expected \"" + expected + "\" on the screen:\n" + shown);
     }
 
+    /// <summary>Whether the scene holds an object of that name.</summary>
+    public bool Has(string name)
+    {
+        foreach (object go in (System.Collections.IEnumerable)Static("UnityEngine.Engine", "Objects"))
+            if ((string)Get(go, "name") == name) return true;
+        return false;
+    }
+
+    /// <summary>Whether the named object's AudioSource is playing.</summary>
+    public bool Playing(string name)
+    {
+        object go = Call("UnityEngine.GameObject", "Find", name);
+        object source = go.GetType().GetMethod("GetComponent", System.Type.EmptyTypes).MakeGenericMethod(Type("UnityEngine.AudioSource")).Invoke(go, null);
+        return (bool)Get(source, "isPlaying");
+    }
+
     public int Errors { get { return (int)Static("UnityEngine.Engine", "Errors"); } }
     public bool Quit { get { return (bool)Static("UnityEngine.Engine", "QuitRequested"); } }
     public string Pref(string key) { return (string)Call("UnityEngine.PlayerPrefs", "GetString", key); }
