@@ -537,6 +537,9 @@ public class multigame : MonoBehaviour
                         }
                     }
                     ui.GD.Gamez = G2;
+                    // Every player computes the period from the same data, so the sales' random
+                    // factor is drawn from the same seed in each.
+                    UnityEngine.Random.seed = ui.gamelength * 100 + ui.activeperiod;
                     ui.CalcInd();
 
                     // 2. Send to them
@@ -652,6 +655,7 @@ public class multigame : MonoBehaviour
 
                 if (!isMaster)
                 {
+                    UnityEngine.Random.seed = ui.gamelength * 100 + ui.activeperiod;
                     ui.CalcInd();
                 }
                 ui.PeriodSet();
