@@ -32,7 +32,7 @@ sealed class Player : IDisposable
         Environment.SetEnvironmentVariable("UNITY_PREFS", Prefs);
         Environment.SetEnvironmentVariable("UNITY_SPEED", "0");
         Environment.SetEnvironmentVariable("UNITY_SEED", seed.ToString());
-        Environment.SetEnvironmentVariable("GPG_SCORES", Path.ChangeExtension(Prefs, ".scores.json"));
+        if (Environment.GetEnvironmentVariable("GPG_SCORES") == null) Environment.SetEnvironmentVariable("GPG_SCORES", Path.ChangeExtension(Prefs, ".scores.json"));
         context.LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, "player.dll"));
     }
 
