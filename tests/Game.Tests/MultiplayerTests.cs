@@ -127,6 +127,19 @@ public class MultiplayerTests : IDisposable
     }
 
     [Fact]
+    public void TheRoomMenuOpensOnceSignedInAndLeadsBack()
+    {
+        using Player p = Player.English();
+        string shown = p.Do("UI.btnMulti");
+        Player.Shows("4btn_login_txt: Rating", shown);
+        Player.Shows("window menu: open", shown);
+        Player.Shows("btn_invitations_txt: Invitations", shown);
+        shown = p.Do("multigame.btn_back_multi");
+        Player.Shows("window wndMainMenu: open", shown);
+        Player.Shows("canvas menu: open", shown);
+    }
+
+    [Fact]
     public void WaitingInVainShowsTheErrorAndTriesAgain()
     {
         using Player p = Player.English();
