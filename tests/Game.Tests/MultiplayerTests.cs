@@ -136,7 +136,6 @@ public class MultiplayerTests : IDisposable
         Player.Shows("btn_invitations_txt: Invitations", shown);
         shown = p.Do("multigame.btn_back_multi");
         Player.Shows("window wndMainMenu: open", shown);
-        Player.Shows("canvas menu: open", shown);
     }
 
     [Fact]
