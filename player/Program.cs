@@ -3,7 +3,7 @@
 //   Component.method [value]   a tap on the button whose onClick calls that handler
 //   set <object> <value>       drags the named scrollbar, or types into the named input text
 //   key <KeyCode>              a key down for one frame
-//   touch x y phase [x y phase] one or two fingers on the screen for one frame
+//   touch [x y phase [x y phase]] puts one or two fingers on the screen, held until the next touch; none lifts them
 //   wait <seconds>             lets frames run that long
 // After each command, once a frame has drawn, stdout shows what changed on screen.
 // Settings (environment): UNITY_FPS frames a second (30), UNITY_SPEED how many times faster than
@@ -127,12 +127,14 @@ public static class Program
     static void Touch(string[] w)
     {
         int n = (w.Length - 1) / 3;
+        UnityEngine.Touch[] before = Input.touches;
         UnityEngine.Touch[] fingers = new UnityEngine.Touch[n];
         for (int i = 0; i < n; i++)
         {
             fingers[i].fingerId = i;
             fingers[i].position = new Vector2(float.Parse(w[1 + 3 * i], CultureInfo.InvariantCulture), float.Parse(w[2 + 3 * i], CultureInfo.InvariantCulture));
             fingers[i].phase = (TouchPhase)Enum.Parse(typeof(TouchPhase), w[3 + 3 * i], true);
+            if (i < before.Length) fingers[i].deltaPosition = new Vector2(fingers[i].position.x - before[i].position.x, fingers[i].position.y - before[i].position.y);
         }
         Input.SetTouches(fingers);
     }

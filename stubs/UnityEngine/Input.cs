@@ -1,5 +1,6 @@
-// Stand-in for Unity's input: keys and touches that the player sets for one frame. As on a phone,
-// the first touch also acts as mouse button 0 at its position.
+// Stand-in for Unity's input: keys that the player presses for one frame, and fingers that stay on
+// the screen until the player lifts them (a finger that began or moved is stationary in the frames
+// after). As on a phone, the first finger also acts as mouse button 0 at its position.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -32,13 +33,22 @@ namespace UnityEngine
         /// <summary>A key pressed for the next frame.</summary>
         public static void PressKey(KeyCode key) { down.Add(key); }
 
-        /// <summary>The fingers on the screen for the next frame.</summary>
+        /// <summary>The fingers on the screen from the next frame on; none lifts them all.</summary>
         public static void SetTouches(params Touch[] fingers) { current = fingers; }
 
         internal static void EndFrame()
         {
             down.Clear();
-            current = new Touch[0];
+            List<Touch> held = new List<Touch>();
+            foreach (Touch t in current)
+            {
+                if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled) continue;
+                Touch s = t;
+                s.phase = TouchPhase.Stationary;
+                s.deltaPosition = new Vector2();
+                held.Add(s);
+            }
+            current = held.ToArray();
         }
     }
 }

@@ -164,9 +164,8 @@ public class MultiplayerTests : IDisposable
     [Fact]
     public void SignInThenTheLeaderboardShowsTheBestScore()
     {
-        File.WriteAllText(Path.Combine(dir, "scores.json"), "{\"YOUR_LEADERBOARD_ID\":42}");
-        Environment.SetEnvironmentVariable("GPG_SCORES", Path.Combine(dir, "scores.json"));
         using Player p = Player.English();
+        File.WriteAllText(p.Scores, "{\"YOUR_LEADERBOARD_ID\":42}");
         Player.Shows("4btn_login_txt: Rating", p.Do("UI.btnSignIn"));
         TextWriter stdout = Console.Out;
         StringWriter shown = new StringWriter();

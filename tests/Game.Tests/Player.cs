@@ -23,16 +23,20 @@ sealed class Player : IDisposable
 
     readonly Context context = new Context();
     public readonly string Prefs;
+    /// <summary>The leaderboard stand-in's file.</summary>
+    public readonly string Scores;
 
     /// <summary>A player whose PlayerPrefs file holds the given JSON, or none.</summary>
-    public Player(string prefs = null, int seed = 1)
+    public Player(string prefs = null, int seed = 1, int fps = 30)
     {
+        Environment.SetEnvironmentVariable("UNITY_FPS", fps.ToString());
         Prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json");
         if (prefs != null) File.WriteAllText(Prefs, prefs);
         Environment.SetEnvironmentVariable("UNITY_PREFS", Prefs);
         Environment.SetEnvironmentVariable("UNITY_SPEED", "0");
         Environment.SetEnvironmentVariable("UNITY_SEED", seed.ToString());
-        if (Environment.GetEnvironmentVariable("GPG_SCORES") == null) Environment.SetEnvironmentVariable("GPG_SCORES", Path.ChangeExtension(Prefs, ".scores.json"));
+        Scores = Path.ChangeExtension(Prefs, ".scores.json");
+        Environment.SetEnvironmentVariable("GPG_SCORES", Scores);
         context.LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, "player.dll"));
     }
 
@@ -96,12 +100,21 @@ sealed class Player : IDisposable
         return false;
     }
 
-    /// <summary>Whether the named object's AudioSource is playing.</summary>
-    public bool Playing(string name)
+    /// <summary>The named object's component of that type.</summary>
+    public object Component(string name, string type)
     {
         object go = Call("UnityEngine.GameObject", "Find", name);
-        object source = go.GetType().GetMethod("GetComponent", System.Type.EmptyTypes).MakeGenericMethod(Type("UnityEngine.AudioSource")).Invoke(go, null);
-        return (bool)Get(source, "isPlaying");
+        return go.GetType().GetMethod("GetComponent", System.Type.EmptyTypes).MakeGenericMethod(Type(type)).Invoke(go, null);
+    }
+
+    /// <summary>Whether the named object's AudioSource is playing.</summary>
+    public bool Playing(string name) { return (bool)Get(Component(name, "UnityEngine.AudioSource"), "isPlaying"); }
+
+    /// <summary>The x, y and z of the named object's position or euler angles.</summary>
+    public float[] Vector(string name, string member)
+    {
+        object v = Get(Get(Call("UnityEngine.GameObject", "Find", name), "transform"), member);
+        return new[] { (float)Get(v, "x"), (float)Get(v, "y"), (float)Get(v, "z") };
     }
 
     public int Errors { get { return (int)Static("UnityEngine.Engine", "Errors"); } }
@@ -112,5 +125,6 @@ sealed class Player : IDisposable
     {
         context.Unload();
         File.Delete(Prefs);
+        File.Delete(Scores);
     }
 }
