@@ -10,29 +10,36 @@ using System.Linq;
 using System.Text.Json;
 using UnityEngine;
 
-public enum GPGLeaderboardTimeScope { Unknown, Today, ThisWeek, AllTime }
+public enum GPGLeaderboardTimeScope { AllTime }
 
-public enum GPGRoomUpdateStatus { Ok, ClientReconnectRequired, NetworkError, InternalError }
+public enum GPGRoomUpdateStatus { Ok }
 
-public class GPGRoom
-{
-    public string roomId;
-}
+public class GPGRoom { }
 
 public class GPGMultiplayerParticipant
 {
     public string participantId;
-    public string displayName;
 }
 
 /// <summary>Queues events for the game's main thread and runs them when a frame starts.</summary>
 internal static class GPGEvents
 {
     private static readonly Queue<Action> queue = new Queue<Action>();
+    private static bool hooked;
 
-    static GPGEvents() { Engine.FrameStarted += Pump; }
+    /// <summary>Starts pumping at each frame's start, once.</summary>
+    public static void Hook()
+    {
+        if (hooked) return;
+        hooked = true;
+        Engine.FrameStarted += Pump;
+    }
 
-    public static void Later(Action a) { queue.Enqueue(a); }
+    public static void Later(Action a)
+    {
+        Hook();
+        queue.Enqueue(a);
+    }
 
     private static void Pump()
     {
@@ -108,7 +115,6 @@ public static class GPGMultiplayerManager
     internal static void peerLeft(string id) { if (onPeerLeftEvent != null) onPeerLeftEvent(id); }
     internal static void messageReceived(string sender, byte[] bytes) { if (onRealTimeMessageReceivedEvent != null) onRealTimeMessageReceivedEvent(sender, bytes); }
     internal static void leftRoom() { if (onLeftRoomEvent != null) onLeftRoomEvent(); }
-    internal static void peerConnected(string id) { if (onPeerConnectedEvent != null) onPeerConnectedEvent(id); }
 }
 
 /// <summary>
@@ -159,7 +165,7 @@ public static class GPGMultiplayer
         opponents = wanted;
         participants = null;
         gone.Clear();
-        GPGEvents.Later(() => { });
+        GPGEvents.Hook();
     }
 
     /// <summary>Runs at each frame's start: forms the room, then delivers messages and departures.</summary>
@@ -175,7 +181,7 @@ public static class GPGMultiplayer
             List<string> ids = files.Take(wanted + 1).Select(f => IdOf(int.Parse(Path.GetFileName(f)))).ToList();
             if (!ids.Contains(me)) return;
             participants = ids;
-            GPGEvents.Later(() => GPGMultiplayerManager.roomConnected(new GPGRoom { roomId = Room }));
+            GPGEvents.Later(() => GPGMultiplayerManager.roomConnected(new GPGRoom()));
             return;
         }
         string inbox = Path.Combine(Room, "inbox", me);
@@ -198,7 +204,7 @@ public static class GPGMultiplayer
     public static List<GPGMultiplayerParticipant> getParticipants()
     {
         return (participants ?? new List<string>()).Where(id => id != me)
-            .Select(id => new GPGMultiplayerParticipant { participantId = id, displayName = id }).ToList();
+            .Select(id => new GPGMultiplayerParticipant { participantId = id }).ToList();
     }
 
     public static string getCurrentPlayerParticipantId() { return me; }

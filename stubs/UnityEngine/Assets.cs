@@ -96,15 +96,13 @@ namespace UnityEngine
         public int height;
     }
 
-    public enum TextureFormat { RGB24, ARGB32 }
+    public enum TextureFormat { RGB24 }
 
     public class Texture2D : Texture
     {
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
-        public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
+        public Texture2D(int width, int height, TextureFormat format, bool mipmap) { this.width = width; this.height = height; }
         public void ReadPixels(Rect source, int destX, int destY) { }
         public void Apply() { }
-        public void SetPixel(int x, int y, Color color) { }
     }
 
     public class Sprite : Object { }

@@ -224,7 +224,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;
-        public float fieldOfView = 60f;
 
         public static Camera main
         {
@@ -243,7 +242,7 @@ namespace UnityEngine
             Vector3 forward = new Vector3(Mathf.Sin(yaw) * Mathf.Cos(pitch), -Mathf.Sin(pitch), Mathf.Cos(yaw) * Mathf.Cos(pitch));
             Vector3 right = new Vector3(Mathf.Cos(yaw), 0, -Mathf.Sin(yaw));
             Vector3 up = new Vector3(Mathf.Sin(pitch) * Mathf.Sin(yaw), Mathf.Cos(pitch), Mathf.Sin(pitch) * Mathf.Cos(yaw));
-            float tan = (float)Math.Tan(fieldOfView * Math.PI / 360.0);
+            float tan = (float)Math.Tan(Math.PI / 6);
             float nx = (position.x / Screen.width * 2f - 1f) * tan * Screen.width / Screen.height;
             float ny = (position.y / Screen.height * 2f - 1f) * tan;
             return new Ray(transform.position, forward + right * nx + up * ny);

@@ -108,7 +108,6 @@ namespace UnityEngine
         {
             Time.deltaTime = deltaTime;
             Time.time += deltaTime;
-            Time.frameCount++;
             if (FrameStarted != null) FrameStarted();
             foreach (Behaviour b in Live())
                 if (!b.started) { b.started = true; Call(b, "Start"); }
@@ -139,7 +138,6 @@ namespace UnityEngine
         public static float time;
         public static float deltaTime;
         public static float timeScale = 1f;
-        public static int frameCount;
     }
 
     /// <summary>Over System.Random; the setting UNITY_SEED seeds it.</summary>

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    public enum TextAnchor { UpperLeft, UpperCenter, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft }
 
     public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
 
@@ -19,14 +19,12 @@ namespace UnityEngine
 
     public class RectOffset
     {
-        public int left, right, top, bottom;
+        public int left, top;
     }
 
     public class GUIContent
     {
         public string text;
-        public GUIContent() { }
-        public GUIContent(string text) { this.text = text; }
     }
 
     public class GUIStyle
@@ -38,7 +36,6 @@ namespace UnityEngine
         public float fixedWidth;
         public float fixedHeight;
         public Font font;
-        public bool wordWrap;
         public RectOffset border = new RectOffset();
 
         public GUIStyle() { }
@@ -52,7 +49,6 @@ namespace UnityEngine
             fixedWidth = other.fixedWidth;
             fixedHeight = other.fixedHeight;
             font = other.font;
-            wordWrap = other.wordWrap;
         }
 
         public Vector2 GetCursorPixelPosition(Rect position, GUIContent content, int cursorStringIndex)
@@ -67,7 +63,6 @@ namespace UnityEngine
         public GUIStyle button = new GUIStyle();
         public GUIStyle box = new GUIStyle();
         public GUIStyle textArea = new GUIStyle();
-        public GUIStyle textField = new GUIStyle();
         public GUIStyle window = new GUIStyle();
         public GUIStyle horizontalScrollbar = new GUIStyle();
         public GUIStyle horizontalScrollbarThumb = new GUIStyle();
@@ -82,7 +77,6 @@ namespace UnityEngine
         public static Color color = Color.white;
         public static Color contentColor = Color.white;
         public static Color backgroundColor = Color.white;
-        public static Matrix4x4 matrix;
 
         /// <summary>Null sets the default skin back, as in Unity.</summary>
         public static GUISkin skin { get { return current; } set { current = value ?? new GUISkin(); } }
@@ -98,10 +92,7 @@ namespace UnityEngine
         public static string TextField(Rect position, string text) { Drawn.Add("textfield " + text); return text; }
         public static string TextArea(Rect position, string text) { Drawn.Add("textarea " + text); return text; }
         public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend, float imageAspect) { Drawn.Add("texture"); }
-        public static void DrawTexture(Rect position, Texture image) { Drawn.Add("texture"); }
     }
-
-    public struct Matrix4x4 { }
 
     public static class GUILayout
     {
@@ -131,7 +122,7 @@ namespace UnityEngine
         public int pos;
         public int selectPos;
         public Rect position;
-        public GUIContent content = new GUIContent(string.Empty);
+        public GUIContent content = new GUIContent();
 
         private string Text { get { return content.text ?? string.Empty; } }
         public string SelectedText { get { int a = Math.Min(pos, selectPos), b = Math.Max(pos, selectPos); return Text.Substring(a, b - a); } }

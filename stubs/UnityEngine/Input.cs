@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None, A, D, S, Escape }
+    public enum KeyCode { A, D, S, Escape }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
