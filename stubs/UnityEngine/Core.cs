@@ -139,7 +139,6 @@ namespace UnityEngine
     {
         public GameObject gameObject;
         public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public Component GetComponent(string type) { return gameObject.GetComponent(type); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
