@@ -50,11 +50,16 @@ namespace UnityEngine
     {
         private static readonly string[] TextExtensions = { ".xml", ".txt", ".json", ".bytes" };
 
+        private static readonly Dictionary<string, string> files = new Dictionary<string, string>();
+
+        /// <summary>The shipped file of that path, looked up once, as the build's assets do not change.</summary>
         private static string Find(string path)
         {
+            string file;
+            if (files.TryGetValue(path, out file)) return file;
             string dir = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path) ?? string.Empty);
-            if (!Directory.Exists(dir)) return null;
-            return Directory.GetFiles(dir, Path.GetFileName(path) + ".*").OrderBy(f => f).FirstOrDefault();
+            if (Directory.Exists(dir)) file = Directory.GetFiles(dir, Path.GetFileName(path) + ".*").OrderBy(f => f).FirstOrDefault();
+            return files[path] = file;
         }
 
         public static Object Load(string path)

@@ -53,14 +53,16 @@ namespace UnityEngine
                         if (b.enabled) Call(b, "OnEnable");
         }
 
+        private static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> methods = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
+
         internal static MethodInfo FindMethod(Type type, string name)
         {
-            for (Type t = type; t != null; t = t.BaseType)
-            {
-                MethodInfo m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-                if (m != null) return m;
-            }
-            return null;
+            KeyValuePair<Type, string> key = new KeyValuePair<Type, string>(type, name);
+            MethodInfo m;
+            if (methods.TryGetValue(key, out m)) return m;
+            for (Type t = type; t != null && m == null; t = t.BaseType)
+                m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+            return methods[key] = m;
         }
 
         internal static void Call(Behaviour b, string method)

@@ -3,7 +3,7 @@ using Xunit;
 public class StartTests
 {
     [Fact]
-    public void FirstStartStoresTheChosenLanguageAndOpensTheMainMenu()
+    public void FirstStartStoresTheChosenLanguageAndOpensTheMainMenuInIt()
     {
         using Player p = new Player();
         string shown = p.Start();
