@@ -16,17 +16,11 @@ public class StartTests
         Player.Shows("6btn_settings_txt: Settings", shown);
         Assert.Equal("2", p.Pref("lang"));
         Assert.Equal(0, p.Errors);
-    }
 
-    [Fact]
-    public void RussianChosenShowsTheMenuInRussian()
-    {
-        using Player p = new Player();
-        p.Start();
-        string shown = p.Do("start.btn_language2");
-        Assert.Equal("1", p.Pref("lang"));
-        Assert.DoesNotContain("Single player", shown);
-        Player.Shows("1btn_single_txt: ", shown);
+        using Player ru = new Player();
+        ru.Start();
+        Player.Shows("1btn_single_txt: Одиночная игра", ru.Do("start.btn_language2"));
+        Assert.Equal("1", ru.Pref("lang"));
     }
 
     [Fact]
