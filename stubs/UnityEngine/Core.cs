@@ -79,7 +79,7 @@ namespace UnityEngine
 
         public Component GetComponent(string type)
         {
-            Type t = AppDomain.CurrentDomain.GetAssemblies()
+            Type t = System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(GameObject).Assembly).Assemblies
                 .Select(a => a.GetType(type) ?? a.GetType("UnityEngine." + type)).FirstOrDefault(x => x != null);
             return t == null ? null : GetComponent(t);
         }
