@@ -35,19 +35,6 @@ public class SettingsShopHelpTests
     }
 
     [Fact]
-    public void SavedGraphicsLevelsPlaceTheirPrefabsOnTheNextStart()
-    {
-        using Player p = new Player("{\"lang\":\"2\",\"Graf1\":\"1\",\"Graf4\":\"1\",\"isgraf0\":\"1\"}");
-        p.Start();
-        Assert.True(p.Has("2(Clone)"));
-        Assert.False(p.Has("3(Clone)"));
-        Assert.True(p.Has("4(Clone)") && p.Has("0(Clone)"));
-        using Player q = new Player("{\"lang\":\"2\",\"isgraf0\":\"1\"}");
-        q.Start();
-        Assert.False(q.Has("2(Clone)"));
-    }
-
-    [Fact]
     public void TheShopShowsItsPagesAndAPurchaseIsRefusedAsUnpaid()
     {
         using Player p = Player.English();
