@@ -115,8 +115,7 @@ public static class Program
         foreach (GameObject go in Engine.SceneObjects)
         {
             if (go.name != name) continue;
-            Scrollbar bar = go.GetComponent<Scrollbar>();
-            if (name.Contains("Scrollbar")) bar.Drag(float.Parse(value, CultureInfo.InvariantCulture));
+            if (name.Contains("Scrollbar")) go.GetComponent<Scrollbar>().Drag(float.Parse(value, CultureInfo.InvariantCulture));
             else go.GetComponent<Text>().text = value;
             return;
         }
