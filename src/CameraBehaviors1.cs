@@ -105,9 +105,9 @@ public class CameraBehaviors1 : MonoBehaviour {
 				}
 				// OnGUI runs several times per frame, so the marker advances per call, not per
 				// frame. It jumps along the ray down to height 15, then moves one unit per call
-				// until it reaches y 0 or a window opens.
+				// until it reaches y 0 or a window opens. A ray that does not point down ends the aim.
 				if (shoot) {
-				if (GameObject.Find ("target").transform.position.y > 0 && busy == false) {
+				if (GameObject.Find ("target").transform.position.y > 0 && ray.direction.y < 0 && busy == false) {
 					while (GameObject.Find ("target").transform.position.y > 15) {
 						GameObject.Find ("target").transform.position = ray.GetPoint (i);
 						i++;
@@ -207,10 +207,10 @@ public class CameraBehaviors1 : MonoBehaviour {
 			Scale();
 		}
 		// Dragging with one touch
-		else if (Input.touchCount > 0 && Input.touches[0].phase == TouchPhase.Began) {
+		else if (Input.touchCount > 0 && Input.touches[0].phase == TouchPhase.Moved) {
 			Touch touch = Input.touches [0];
 			
-			// A direction is set only on the frame a touch begins, from the sign of its delta.
+			// A direction is set on each frame the touch moves, from the sign of its delta.
 			if (touch.deltaPosition.x > 0) {
 				dest_speedX = 1;
 			} else {
@@ -284,19 +284,15 @@ public class CameraBehaviors1 : MonoBehaviour {
 			initialMidPointScreen = (touch0.position + touch1.position) / 2;
 			zoom = true;
 		} else {
-			// Sums each finger's distance from the screen's bottom-left corner, at the start and
-			// now. A larger sum now sets speedY 1, which lowers the camera.
-			float deltaTouch0 = Mathf.Sqrt (Mathf.Pow (initialTouch0Position.x, 2) + Mathf.Pow (initialTouch0Position.y, 2));
-			float deltaTouch1 = Mathf.Sqrt (Mathf.Pow (initialTouch1Position.x, 2) + Mathf.Pow (initialTouch1Position.y, 2));
-			float total = deltaTouch0 + deltaTouch1;
+			// The distance between the two fingers, at the start and now. Spreading them sets
+			// speedY 1, which lowers the camera; pinching sets -1; the same spacing leaves it.
+			float total = Mathf.Sqrt (Mathf.Pow (initialTouch0Position.x - initialTouch1Position.x, 2) + Mathf.Pow (initialTouch0Position.y - initialTouch1Position.y, 2));
 			
-			float _deltaTouch0 = Mathf.Sqrt (Mathf.Pow (touch0.position.x, 2) + Mathf.Pow (touch0.position.y, 2));
-			float _deltaTouch1 = Mathf.Sqrt (Mathf.Pow (touch1.position.x, 2) + Mathf.Pow (touch1.position.y, 2));
-			float _total = _deltaTouch0 + _deltaTouch1;
+			float _total = Mathf.Sqrt (Mathf.Pow (touch0.position.x - touch1.position.x, 2) + Mathf.Pow (touch0.position.y - touch1.position.y, 2));
 			
 			if (_total > total) {
 				speedY = 1;
-			} else {
+			} else if (_total < total) {
 				speedY = -1;
 			}
 		}

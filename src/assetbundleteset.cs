@@ -12,17 +12,17 @@ public class assetbundleteset : MonoBehaviour {
 	{       
 		AssetBundle loadedAssetBundle = AssetBundle.LoadFromFile("Assets/Resources/Firm1q.bytes");
 
+		// The WWW handle is built from an empty URL, so it holds no asset bundle and no bytes.
 		WWW cubeWWW = new WWW("");
-		// The WWW handle is built from an empty URL, so its assetBundle is read before any
-		// download has completed.
-		cubeWWW.assetBundle.mainAsset.name = loadedAssetBundle.mainAsset.name;
-		if (loadedAssetBundle.mainAsset == null) {
+		if (loadedAssetBundle == null || loadedAssetBundle.mainAsset == null) {
 			Debug.Log ("===Nope, sending isn't working");
 		} else {
 			AssetBundleCreateRequest request = AssetBundle.LoadFromMemoryAsync(cubeWWW.bytes);
 		
 			Debug.Log ("===YAY! sending: " + loadedAssetBundle.mainAsset.name);					
 		}
+		// Unloaded so that the next call can load the same bundle again.
+		if (loadedAssetBundle != null) loadedAssetBundle.Unload(false);
 	}
 	
 	void SerializeBundle(string name)
@@ -56,13 +56,13 @@ public class assetbundleteset : MonoBehaviour {
 		{
 
 			Vector3 ve = new Vector3(0,0,0);
-			Quaternion q = new Quaternion(0,0,0,0);
+			Quaternion q = Quaternion.identity;
 			
 			// Paths under Assets only exist while running in the editor.
 			AssetBundle deSerializedAsset = AssetBundle.LoadFromFile("Assets/Resources/"+name+"q.bytes");
 			
 			
-			if (deSerializedAsset.mainAsset == null) {
+			if (deSerializedAsset == null || deSerializedAsset.mainAsset == null) {
 				Debug.Log ("===Nope, this isn't working");
 			} else {	
 			
@@ -72,7 +72,7 @@ public class assetbundleteset : MonoBehaviour {
 			
 	
 			}
-	
+			if (deSerializedAsset != null) deSerializedAsset.Unload(false);
 	
 			isRestored = true;
 		}

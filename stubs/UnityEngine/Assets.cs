@@ -122,6 +122,8 @@ namespace UnityEngine
 
         public static AssetBundle LoadFromFile(string path) { return File.Exists(path) ? new AssetBundle { name = path } : null; }
 
+        public void Unload(bool unloadAllLoadedObjects) { }
+
         public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary) { return new AssetBundleCreateRequest { isDone = true, progress = 1f }; }
     }
 

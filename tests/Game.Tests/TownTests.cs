@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using Xunit;
 
 /// <summary>The town under the windows: the touch camera, the town sounds, the graphics levels.</summary>
@@ -37,9 +38,12 @@ public class TownTests
     {
         using Player p = InGame();
         Player.Shows("camera: (250.0, 29.0, 225.0)", p.Do("touch 128 72 began", "touch"));
-        Player.Shows("camera: (249.9, 29.0, 224.9)", p.Do("touch 640 300 began"));
+        p.Do("touch 640 300 began");
+        Player.Shows("camera: (250.1, 29.0, 225.1)", p.Do("touch 700 350 moved"));
+        Player.Shows("camera: (250.2, 29.0, 225.2)", p.Do("touch 760 400 moved"));
         p.Do("touch 600 300 began 700 300 began");
         float y = p.Vector("Cam2", "position")[1];
+        Assert.DoesNotContain("camera: ", p.Do("touch 650 350 moved 750 350 moved"));
         p.Do("touch 500 300 moved 800 300 moved", "touch");
         Assert.True(p.Vector("Cam2", "position")[1] < y);
     }
@@ -54,6 +58,9 @@ public class TownTests
         Assert.True(target[2] < 236f);
         p.Do("wait 2");
         Assert.True(p.Vector("target", "position")[1] <= 0f);
+        // Gliding back from the price view, the camera looks up at the top of the screen for a while.
+        p.Do("UI.btnPrice", "wait 3.5", "UI.btnPriceSend");
+        Assert.True(Task.Run(() => p.Do("touch 640 715 began", "wait 3", "touch")).Wait(TimeSpan.FromSeconds(30)), "aiming upward froze the game");
     }
 
     [Fact]
