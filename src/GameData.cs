@@ -180,7 +180,7 @@ public class GameData : MonoBehaviourGUI
 			per = new Period();
 			per._Firm = new Firm[numfirms];
 			per.id = i;
-			per._Rep_indus.bank_predel = 51000;
+			per._Rep_indus.bank_predel = 50000;
 			per._Rep_indus.bank_st = 10;
 			per._Rep_indus.bank_st_ex = 40;		// p.1.6.4.2.2.
 			per._Rep_indus.bank_ex_predel = 50000;		// p.1.6.4.2.2.
@@ -239,6 +239,8 @@ public class GameData : MonoBehaviourGUI
 
 	
 		per = Gamez._Period;
+		// The first period stands for its own previous one, as in the guarded branches below.
+		int prev = i>0 ? i-1 : i;
 		if (i>0)
 		{
 		per[i]._Firm[k]._Rep_pers.mosh = per[i-1]._Firm[k]._Rep_pers.moshsl;
@@ -246,7 +248,7 @@ public class GameData : MonoBehaviourGUI
 
 		// Unit cost falls as next-period unit capacity grows. With moshsled = 525: 18450 / (750 +
 		// 262.5) ≈ 18.22.
-		per[i]._Firm[k]._Rep_pers.sebes = 18450/(750+per[i-1]._Firm[k]._Rep_pers.moshsled/2);
+		per[i]._Firm[k]._Rep_pers.sebes = 18450/(750+per[prev]._Firm[k]._Rep_pers.moshsled/2);
 
 		
 		
@@ -261,13 +263,13 @@ public class GameData : MonoBehaviourGUI
 		}
 		
 		// если производства больше, чем мошности
-		if (per[i]._Firm[k]._FirmData.proiz> per[i-1]._Firm[k]._Rep_pers.moshsled)
+		if (per[i]._Firm[k]._FirmData.proiz> per[prev]._Firm[k]._Rep_pers.moshsled)
 		{
 			per[i]._Firm[k]._FirmData.proiz = 0;
 		}
 		
 		//if the new com is too less relative moshns, themincrease self-cost
-		if (per[i]._Firm[k]._FirmData.proiz< per[i-1]._Firm[k]._Rep_pers.moshsled*0.75f)
+		if (per[i]._Firm[k]._FirmData.proiz< per[prev]._Firm[k]._Rep_pers.moshsled*0.75f)
 		{
 			// Running below 75% of capacity raises unit cost by ten times the shortfall. With
 			// proiz 300 and moshed 525, the ratio is 0.571, so the cost is multiplied by 1 + 0.179
@@ -384,6 +386,7 @@ public class GameData : MonoBehaviourGUI
 			//Если не хватает денег закрытие остатка нужного суммы
 			//в банках может этого произойти стопроцентное банкротство
 			per[i]._Firm[k]._Rep_pers.zaymi = nesde-zaymiperiod;
+			per[i]._Firm[k]._Rep_pers.zaymiex = 0;
 			if (per[i]._Firm[k]._Rep_pers.zaymi>per[i]._Rep_indus.bank_predel)
 			{
 				per[i]._Firm[k]._Rep_pers.zaymiex = per[i]._Firm[k]._Rep_pers.zaymi - per[i]._Rep_indus.bank_predel;
@@ -685,8 +688,8 @@ public class GameData : MonoBehaviourGUI
 			else
 			{
 				Gamez._Period[i]._Firm[j]._Rep_pers.sppt = Gamez._Period[i]._Firm[j]._Rep_pers.zakazov*Gamez._Period[i]._Firm[j]._Rep_pers.nasklade/Gamez._Period[i]._Firm[j]._Rep_pers.naskladeed;
-				Gamez._Period[i]._Firm[j]._Rep_pers.naskladeed = Gamez._Period[i]._Firm[j]._Rep_pers.naskladeed-Gamez._Period[i]._Firm[j]._Rep_pers.zakazov+Gamez._Period[i]._Firm[j]._FirmData.proiz;
 				Gamez._Period[i]._Firm[j]._Rep_pers.nasklade = Gamez._Period[i]._Firm[j]._Rep_pers.nasklade-Gamez._Period[i]._Firm[j]._Rep_pers.zakazov*Gamez._Period[i]._Firm[j]._Rep_pers.nasklade/Gamez._Period[i]._Firm[j]._Rep_pers.naskladeed+Gamez._Period[i]._Firm[j]._FirmData.proiz*Gamez._Period[i]._Firm[j]._Rep_pers.sebes;
+				Gamez._Period[i]._Firm[j]._Rep_pers.naskladeed = Gamez._Period[i]._Firm[j]._Rep_pers.naskladeed-Gamez._Period[i]._Firm[j]._Rep_pers.zakazov+Gamez._Period[i]._Firm[j]._FirmData.proiz;
 			}
 		}
 		else

@@ -143,6 +143,9 @@ public class robot: MonoBehaviour{
 				invest[k]=(float)(GD.Gamez._Period[nperiod]._Firm[nfirm]._Rep_pers.amortiz);
 			}
 			ost = mark[k] + nir[k] + invest[k] + zatrati;
+			// Each trial starts with no interest and no extended loan of its own.
+			k3 = 0;
+			GD.Gamez._Period[nperiod]._Firm[nfirm]._Rep_pers.zaymiex = 0;
 			if ((ost - nal) > 0)
 			{
 				GD.Gamez._Period[nperiod]._Firm[nfirm]._Rep_pers.zaymi=ost - nal;
@@ -182,7 +185,9 @@ public class robot: MonoBehaviour{
 			}
 		}
 		GD.Gamez._Period [nperiod]._Firm [nfirm]._FirmData.price = price [opt];
-		GD.Gamez._Period [nperiod]._Firm [nfirm]._FirmData.proiz = GD.Gamez._Period [nperiod]._Firm [nfirm]._Rep_pers.moshed*0.85f;
+		// Production stays at 0 where SetData found that the firm cannot pay for it.
+		if (GD.Gamez._Period [nperiod]._Firm [nfirm]._FirmData.proiz > 0)
+			GD.Gamez._Period [nperiod]._Firm [nfirm]._FirmData.proiz = GD.Gamez._Period [nperiod]._Firm [nfirm]._Rep_pers.moshed*0.85f;
 		GD.Gamez._Period [nperiod]._Firm [nfirm]._FirmData.mark = mark [opt];
 		GD.Gamez._Period [nperiod]._Firm [nfirm]._FirmData.nir = nir [opt];
 		GD.Gamez._Period [nperiod]._Firm [nfirm]._FirmData.invest = invest [opt];
@@ -244,7 +249,7 @@ public class robot: MonoBehaviour{
 				}else{
 					sppt=Gamez._Period [i]._Firm[k]._Rep_pers.nasklade+(ost2*Gamez._Period [i]._Firm[k]._Rep_pers.sebes);
 					naskladeed=Gamez._Period [i]._Firm[k]._FirmData.proiz-ost2;
-					nasklade=Gamez._Period [i]._Firm[k]._Rep_pers.naskladeed*Gamez._Period [i]._Firm[k]._Rep_pers.sebes;
+					nasklade=naskladeed*Gamez._Period [i]._Firm[k]._Rep_pers.sebes;
 				}
 			}else{
 				// Stock on hand covers the orders, so cost of goods is taken at the average stock
@@ -258,7 +263,7 @@ public class robot: MonoBehaviour{
 			if (Gamez._Period [i]._Firm[k]._Rep_pers.zakazov<Gamez._Period [i]._Firm[k]._FirmData.proiz)
 			{
 				naskladeed=Gamez._Period [i]._Firm[k]._FirmData.proiz-Gamez._Period [i]._Firm[k]._Rep_pers.zakazov;
-				nasklade=Gamez._Period [i]._Firm[k]._Rep_pers.naskladeed*Gamez._Period [i]._Firm[k]._Rep_pers.sebes;
+				nasklade=naskladeed*Gamez._Period [i]._Firm[k]._Rep_pers.sebes;
 			}
 		}
 		// In any period but the last, the computed stock is replaced by the stored report values.

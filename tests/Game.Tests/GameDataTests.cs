@@ -57,6 +57,31 @@ public class GameDataTests
         Assert.Equal(30, gd.Gamez._Period[1]._Firm[0]._FirmData.price);
     }
 
+    [Fact]
+    public void OrdersServedFromOpeningStockCostItsAverageValue()
+    {
+        GameData gd = NewGame();
+        gd.Gamez._Period[1]._Firm[0]._Rep_pers = new Rep_pers { naskladeed = 100, nasklade = 1000, zakazov = 50 };
+        gd.Gamez._Period[1]._Firm[0]._FirmData = new FirmData { price = 30 };
+        gd.Calc_pers_rep(1);
+        Rep_pers r = gd.Gamez._Period[1]._Firm[0]._Rep_pers;
+        Assert.Equal(500, r.sppt);
+        Assert.Equal(50, r.naskladeed);
+        Assert.Equal(500, r.nasklade);
+    }
+
+    [Fact]
+    public void ARobotThatCannotPayForProductionProducesNothing()
+    {
+        GameData gd = NewGame();
+        gd.Gamez._Period[1]._Rep_indus.bank_predel = 50000;
+        gd.Gamez._Period[0]._Firm[3]._Rep_pers.nalichka = -200000;
+        new robot { GD = gd, nperiod = 1, nfirm = 3 }.SetData();
+        Assert.Equal(0, gd.Gamez._Period[1]._Firm[3]._FirmData.proiz);
+        new robot { GD = gd, nperiod = 1, nfirm = 4 }.SetData();
+        Assert.True(gd.Gamez._Period[1]._Firm[4]._FirmData.proiz > 0);
+    }
+
     static GameData Market(float price0, float proiz0, float price1, float proiz1)
     {
         GameData gd = NewGame();
