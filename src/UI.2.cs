@@ -177,7 +177,7 @@ public partial class UI : Prime31.MonoBehaviourGUI
         sliderThumb = GUI.skin.horizontalScrollbarThumb;
         GUI.skin.label.alignment = TextAnchor.MiddleCenter;
         GUI.skin.button.fixedWidth = 150f;
-        GUI.skin.label.normal.textColor = new Color(155f, 155f, 155f);
+        GUI.skin.label.normal.textColor = new Color(155 / 255f, 155 / 255f, 155 / 255f);
         GUIStyle mtb = new GUIStyle(GUI.skin.textArea);
         GUI.skin.label.fontSize = Screen.height / fz * 2;
         GUI.skin.textArea.alignment = TextAnchor.UpperLeft;
@@ -290,7 +290,8 @@ public partial class UI : Prime31.MonoBehaviourGUI
                     rj++;
             }
             GameObject.Find("ttl_wnd_invest").GetComponent<Text>().text = L.w[lngN, 8, 0];
-            GameObject.Find("InvestScrollbar").GetComponent<Scrollbar>().value = float.Parse(invest)/ 20000  ; 
+            float.TryParse(invest, out outz);
+            GameObject.Find("InvestScrollbar").GetComponent<Scrollbar>().value = outz / 20000  ; 
             GameObject.Find("InvestTXT").GetComponent<Text>().text = invest+"$";
         }
     
@@ -306,7 +307,8 @@ public partial class UI : Prime31.MonoBehaviourGUI
                     rj++;
             }
             GameObject.Find("ttl_wnd_nir").GetComponent<Text>().text = L.w[lngN, 9, 0];
-            GameObject.Find("NirScrollbar").GetComponent<Scrollbar>().value = float.Parse(nir) / 20000  ;
+            float.TryParse(nir, out outz);
+            GameObject.Find("NirScrollbar").GetComponent<Scrollbar>().value = outz / 20000  ;
             GameObject.Find("NirTXT").GetComponent<Text>().text =  nir +"$";
         }
     
@@ -316,7 +318,8 @@ public partial class UI : Prime31.MonoBehaviourGUI
             onWndDisable(fase, disp);
             wndPrice.SetActive(true);
             GameObject.Find("ttl_wnd_price").GetComponent<Text>().text = L.w[lngN, 10, 0];
-            GameObject.Find("PriceScrollbar").GetComponent<Scrollbar>().value = float.Parse(price) / 200;
+            float.TryParse(price, out outz);
+            GameObject.Find("PriceScrollbar").GetComponent<Scrollbar>().value = outz / 200;
                 GameObject.Find("PriceTXT").GetComponent<Text>().text = price+"$";
             GameObject.Find("Pricetext").GetComponent<Text>().text =
                 L.w[lngN, 10, 1] +
@@ -334,13 +337,13 @@ public partial class UI : Prime31.MonoBehaviourGUI
                 {
                     float vir = Mathf.Floor(outz * proiz);
                     float bankz = 0;
-                    // Interest estimate. Overdrawn: the extended rate on the overdraft plus the
-                    // full ordinary line at bank_st + 1%, divided by 4. In funds: only the used
-                    // part of the line is charged. For example, predel 10000, sr 4000, bank_st 10
-                    // gives 6000 × 0.11 / 4 = 165.
-                    if (sr < 0)
+                    // Interest estimate. Drawing extended credit (exz past the ordinary line): the
+                    // extended rate on exz plus the full ordinary line at bank_st + 1%, divided by 4.
+                    // In funds: only the used part of the line is charged. For example, predel
+                    // 10000, sr 4000, bank_st 10 gives 6000 × 0.11 / 4 = 165.
+                    if (exz > 0)
                     {
-                        bankz = -sr*GD.Gamez._Period[activeperiod]._Rep_indus.bank_st_ex/400+GD.Gamez._Period[activeperiod]._Rep_indus.bank_predel* (GD.Gamez._Period[activeperiod]._Rep_indus.bank_st/100+0.01f)/4;
+                        bankz = exz*GD.Gamez._Period[activeperiod]._Rep_indus.bank_st_ex/400+GD.Gamez._Period[activeperiod]._Rep_indus.bank_predel* (GD.Gamez._Period[activeperiod]._Rep_indus.bank_st/100+0.01f)/4;
                     }
                     else
                     {
@@ -1914,12 +1917,14 @@ public partial class UI : Prime31.MonoBehaviourGUI
             }
         }
         // Escape quits only from the main menu; in every other phase it resets the game and steps
-        // back as below.
-        if (Input.GetKeyDown(KeyCode.Escape) && fase == faze.main)
+        // back as below. It is taken in the frame's first pass only, or a later pass would quit.
+        bool esc = Input.GetKeyDown(KeyCode.Escape) && esc_time != Time.time;
+        if (esc) esc_time = Time.time;
+        if (esc && fase == faze.main)
         {
             Application.Quit();
         }
-        if (Input.GetKeyDown(KeyCode.Escape) )
+        if (esc)
         {
             disp = dis.no;
             GameReset();

@@ -351,7 +351,7 @@ public partial class UI : MonoBehaviourGUI
                 {
                     if (PlayerPrefs.GetInt("Snd") == 0)
                     {
-                        int num = UnityEngine.Random.Range(0, 1);
+                        int num = UnityEngine.Random.Range(0, 2);
 
                         if (num == 0)
                         {
@@ -371,7 +371,7 @@ public partial class UI : MonoBehaviourGUI
                         if (PlayerPrefs.GetInt("Snd") == 0)
                         {
 
-                            int num = UnityEngine.Random.Range(0, 2);
+                            int num = UnityEngine.Random.Range(0, 3);
 
                             if (num == 0)
                             {
@@ -505,7 +505,7 @@ public partial class UI : MonoBehaviourGUI
 
         for (int i = 0; i < 4; i++)
         {
-            col[i] = new Color(0, 155, 155);
+            col[i] = new Color(0, 155 / 255f, 155 / 255f);
             col1[i] = false;
             col2[i] = false;
             col3[i] = false;
@@ -633,9 +633,9 @@ public partial class UI : MonoBehaviourGUI
 
             
 
-            // A saved game shorter than gamelength is padded by repeating its last period. Every
+            // A saved game no longer than gamelength is padded by repeating its last period. Every
             // padded slot refers to that same Period entry.
-            if (GD.Gamez._Period.Length < gamelength)
+            if (GD.Gamez._Period.Length <= gamelength)
             {
                 for (int i = GD.Gamez._Period.Length; i < gamelength + 1; i++)
                 {
@@ -866,7 +866,7 @@ public partial class UI : MonoBehaviourGUI
         ResCamPos();
         for (int i = 0; i < 4; i++)
         {
-            col[i] = new Color(0, 155, 155);
+            col[i] = new Color(0, 155 / 255f, 155 / 255f);
         }
         //reset color and windows
     }

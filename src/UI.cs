@@ -119,6 +119,8 @@ public partial class UI : MonoBehaviourGUI
     private float radius;
     private string[] news, repz;
     private float new_time;
+    // When Escape was last taken, so that it is taken once a frame.
+    private float esc_time = -1;
     public float cht;
     public float hSliderValue;
     public bool di;
@@ -181,7 +183,7 @@ public partial class UI : MonoBehaviourGUI
         col3 = new bool[4];
         for (int i = 0; i < 4; i++)
         {
-            col[i] = new Color(0, 155, 155);
+            col[i] = new Color(0, 155 / 255f, 155 / 255f);
             col1[i] = false;
             col2[i] = false;
             col3[i] = false;
@@ -345,7 +347,7 @@ public partial class UI : MonoBehaviourGUI
         col3 = new bool[4];
         for (int i = 0; i < 4; i++)
         {
-            col[i] = new Color(0, 155, 155);
+            col[i] = new Color(0, 155 / 255f, 155 / 255f);
             col1[i] = false;
             col2[i] = false;
             col3[i] = false;

@@ -367,9 +367,7 @@ public class XML_lang:  MonoBehaviour
 		L.w[1, 30, 3] = " шт. осталась не проданной. ";
 		L.w[1, 30, 4] = "Великолепно! В рейтинге фирм Вы на 1-м месте c индексом ";
 		L.w[1, 30, 6] = "По итогам периода Ваша фирма на ";
-		// This line already ends with a period and a space. Any index appended after it follows
-		// that period.
-		L.w[1, 30, 9] = "Вынужден сообщить, что по итогам периода Ваша фирма оказалась на последнем месте с индексом. ";
+		L.w[1, 30, 9] = "Вынужден сообщить, что по итогам периода Ваша фирма оказалась на последнем месте с индексом ";
 
 		// [31,1] is for profit and [31,3] is for loss. Both are followed by the amount and then
 		// [31,2], or its alias [31,4].

@@ -1348,8 +1348,7 @@ public class windowz : MonoBehaviour
         else
         {
             GUI.skin.label.fontSize = (int)(Screen.height / (fz * 0.9f));
-            // This label shows the value stored under proiz.
-            msg = "Бюджет на инвестици " + ui.GD.Gamez._Period[ui.activeperiod]._Firm[ui.nfirm]._FirmData.proiz.ToString() + "$";
+            msg = "Бюджет на инвестици " + ui.GD.Gamez._Period[ui.activeperiod]._Firm[ui.nfirm]._FirmData.invest.ToString() + "$";
             GUI.Label(new Rect(wndMedium.width * 0.25f, wndMedium.height * 0.48f, wndMedium.width * 0.3f, wndMedium.height * 0.3f), msg);
             GUI.skin.label.fontSize = (int)(Screen.height / (fz * 1.5f));
         }

@@ -41,6 +41,12 @@ public class SinglePlayerTests
         return (float)Player.Get(Player.Get(Firm(p, period, firm), part), field);
     }
 
+    static float Income(string shown)
+    {
+        string last = System.Text.RegularExpressions.Regex.Matches(shown, @"Projected net income: (-?[\d,]+)\$").Last().Groups[1].Value;
+        return float.Parse(last, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture);
+    }
+
     static string PlayPeriod(Player p) { return p.Do(Decisions) + p.Do("UI.SendSol"); }
 
     [Fact]
@@ -231,6 +237,12 @@ public class SinglePlayerTests
         using Player p = ShortGame(seed: 1);
         string shown = p.Do(MaxSpending);
         Player.Shows("ttl_wnd0: Additional load required", shown);
+        // On extended credit, each dollar more costs the extended rate in the forecast.
+        float full = Income(shown + p.Do("UI.btnClose", "UI.btnPrice"));
+        float half = Income(p.Do("UI.btnPriceSend", "UI.btnInvest", "set InvestScrollbar 0.5", "UI.btnInvestSend", "UI.btnPrice"));
+        float rate = (float)Player.Get(Player.Get(((Array)Player.Get(Player.Get(Player.Get(Ui(p), "GD"), "Gamez"), "_Period")).GetValue(1), "_Rep_indus"), "bank_st_ex");
+        Assert.InRange(half - full, 10000 * rate / 400 - 1, 10000 * rate / 400 + 1);
+        p.Do("UI.btnPriceSend", "UI.btnInvest", "set InvestScrollbar 1", "UI.btnInvestSend");
         shown = p.Do("UI.btnClose", "UI.SendSol", "UI.btnClose", "UI.btnClose", "wait 3") + p.Do(MaxSpending);
         Player.Shows("ttl_wnd0: Financial limits are exceeded", shown);
         Assert.Equal(0f, Figure(p, 2, 0, "_FirmData", "mark"));
