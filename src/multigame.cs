@@ -65,7 +65,7 @@ public class multigame : MonoBehaviour
     private bool[] ans;
     private bool[] msg;
     private string[] arr;
-    private float[] arr2;
+    private System.Numerics.BigInteger[] arr2;
     private bool[] leftpl;
 
     private UI ui;
@@ -350,7 +350,7 @@ public class multigame : MonoBehaviour
 
                 players = new string[numpl, 999];
                 arr = new string[numpl];
-                arr2 = new float[numpl];
+                arr2 = new System.Numerics.BigInteger[numpl];
                 ans = new bool[numpl];
                 msg = new bool[numpl];
                 leftpl = new bool[numpl];
@@ -556,7 +556,7 @@ public class multigame : MonoBehaviour
             }
         }
 
-        if (f == fase.isdataload && wtime + max_wait_isdataload < Time.time + 10 && wtime + max_wait_isdataload > Time.time + 9 && PlayerPrefs.GetInt("Snd") == 0) { mtest.ui.ring.GetComponent<AudioSource>().Play(); }
+        if (f == fase.isdataload && wtime + max_wait_isdataload < Time.time + 10 && wtime + max_wait_isdataload > Time.time + 9 && PlayerPrefs.GetInt("Snd") == 0 && !mtest.ui.ring.GetComponent<AudioSource>().isPlaying) { mtest.ui.ring.GetComponent<AudioSource>().Play(); }
 
         if (f == fase.isdataload && wtime + max_wait_isdataload < Time.time)
         {
@@ -927,9 +927,9 @@ public class multigame : MonoBehaviour
 
         string tmp_arr = string.Empty;
         string tmp_sum = string.Empty;
-        float tmp_arr2;
+        System.Numerics.BigInteger tmp_arr2;
 
-        // point 1 fill arr2 from arr
+        // point 1 fill arr2 from arr: whole numbers of any length, so keys of different suffixes differ
         for (int i = 0; i < arr.Length; i++)
         {
             int j = arr[i].Length - 1;
@@ -941,7 +941,7 @@ public class multigame : MonoBehaviour
                 tmp_sum = string.Empty;
                 for (int k = arr[i].Length - 1; k > j; k--)
                 { tmp_sum = tmp_sum + arr[i][k].GetHashCode() + string.Empty; }
-                arr2[i] = float.Parse(tmp_sum);
+                arr2[i] = System.Numerics.BigInteger.Parse(tmp_sum);
                 for (int l = 0; l < i; l++)
                 {
                     if (arr2[i] == arr2[l])
@@ -949,7 +949,7 @@ public class multigame : MonoBehaviour
                         tmp_sum = string.Empty;
                         for (int k = arr[i].Length - 1; k > j - 1; k--)
                         { tmp_sum = tmp_sum + arr[l][k].GetHashCode() + string.Empty; }
-                        arr2[l] = float.Parse(tmp_sum);
+                        arr2[l] = System.Numerics.BigInteger.Parse(tmp_sum);
                         ff = true;
                     }
                 }
@@ -1107,7 +1107,8 @@ public class multigame : MonoBehaviour
             {   //---------CONNECTION LOST AND CLOSE THIS WND
                 ui.disp = UI.dis.no;
 
-                leftpl[GetSenderId(participantId)] = true;
+                // Before the hello phase there are no players to mark.
+                if (leftpl != null && GetSenderId(participantId) < leftpl.Length) leftpl[GetSenderId(participantId)] = true;
 
                 if (numpl == 2)
                 {
@@ -1279,7 +1280,6 @@ public class multigame : MonoBehaviour
         GPGMultiplayerManager.onLeftRoomEvent += onDisconnectedOrLeftRoom;		// room left
 
         GPGMultiplayerManager.onPeerConnectedEvent += onPeerConnectedEvent;	// other player joined
-        GPGMultiplayerManager.onRealTimeMessageReceivedEvent += onRealTimeMessageReceivedEvent;		// real-time message recieved
 
         GPGManager.submitScoreFailedEvent += submitScoreFailedEvent;
         GPGManager.submitScoreSucceededEvent += submitScoreSucceededEvent;

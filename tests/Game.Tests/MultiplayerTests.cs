@@ -143,6 +143,8 @@ public class MultiplayerTests : IDisposable
     {
         using Player p = Player.English();
         p.Do("UI.btnMulti", "multigame.btn_2vs6");
+        // A peer may leave the forming room before the handshake knows any player.
+        p.Call("GPGMultiplayerManager", "peerLeft", "playerA");
         string shown = p.Do("wait 201");
         Player.Shows("window wroomerr: open", shown);
         Player.Shows("ttl_wait_err_txt: No players found", shown);
@@ -156,9 +158,31 @@ public class MultiplayerTests : IDisposable
         File.WriteAllText(Path.Combine(dir, "room", "members", "000"), "1");
         using Player p = Player.English();
         Player.Shows("ttl_waiting_txt: Players found!", p.Do("UI.btnMulti", "multigame.btn_2vs6", "wait 1"));
+        // A hello from the silent player is answered once.
+        string inboxA = Path.Combine(dir, "room", "inbox", "playerA");
+        string hello = File.ReadAllText(Directory.GetFiles(inboxA).First());
+        File.WriteAllText(Path.Combine(dir, "room", "inbox", "playerB", DateTime.UtcNow.Ticks.ToString("D20") + "-00000000-playerA.msg"), hello);
+        p.Do("wait 1");
+        Assert.Single(Directory.GetFiles(inboxA), f => File.ReadAllText(f).Contains("<f>helloans</f>"));
         string shown = p.Do("wait 31");
         Player.Shows("ttl_wait_err_txt: Error", shown);
         Player.Shows("window wroom: open", p.Do("multigame.btn_repeat_wroom"));
+    }
+
+    [Fact]
+    public void PlayersWhoseIdsEndAlikeAreOrderedByTheirIds()
+    {
+        using Player p = Player.English();
+        object ml = p.Static("mtest", "ml");
+        Type t = ml.GetType();
+        System.Reflection.BindingFlags own = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+        t.GetField("arr", own).SetValue(ml, new[] { "p_yA", "p_xA" });
+        System.Reflection.FieldInfo keys = t.GetField("arr2", own);
+        keys.SetValue(ml, Array.CreateInstance(keys.FieldType.GetElementType(), 2));
+        t.GetField("players", own).SetValue(ml, new string[2, 999]);
+        t.GetMethod("GetId").Invoke(ml, null);
+        string[,] players = (string[,])t.GetField("players", own).GetValue(ml);
+        Assert.Equal(new[] { "p_xA", "p_yA" }, new[] { players[0, 0], players[1, 0] });
     }
 
     [Fact]
