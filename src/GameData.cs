@@ -235,10 +235,7 @@ public class GameData : MonoBehaviourGUI
 	// check integrity
 	public bool TestData(int i, int k)
 	{
-		Period[] per = new Period[Gamez._Period.Length];
-
-	
-		per = Gamez._Period;
+		Period[] per = Gamez._Period;
 		// The first period stands for its own previous one, as in the guarded branches below.
 		int prev = i>0 ? i-1 : i;
 		if (i>0)
@@ -556,8 +553,6 @@ public class GameData : MonoBehaviourGUI
 		int z = 0;
 		float q = 0;
 		float q3 = 0;
-		float q4 = 0;
-		q4 = allzakaz;
 		for (int k=0; k<Gamez._Period[i]._Firm.Length; k++) 
 		{
 			// Only firms with unsold goods and a positive marketing spend share this part.
@@ -656,23 +651,21 @@ public class GameData : MonoBehaviourGUI
 	
 	public void Calc_pers_rep(int i) 
 	{
-		float a;
-		float b;
+		float ost;
 		
 		Gamez._Period[i]._Rep_indus.allsklad = 0;
 		
 		for (int j=0; j<Gamez._Period[i]._Firm.Length; j++)
 		{  
-		a = Gamez._Period[i]._Firm[j]._Rep_pers.zakazov;
-		Gamez._Period[i]._Firm[j]._Rep_pers.viruchka = a*Gamez._Period[i]._Firm[j]._FirmData.price;
+		Gamez._Period[i]._Firm[j]._Rep_pers.viruchka = Gamez._Period[i]._Firm[j]._Rep_pers.zakazov*Gamez._Period[i]._Firm[j]._FirmData.price;
 		// Stock is valued at its average cost. Sales come out of old stock first, then out of this
 		// period's production at the current unit cost.
 		if (Gamez._Period[i]._Firm[j]._Rep_pers.naskladeed>0)
 		{
 			if (Gamez._Period[i]._Firm[j]._Rep_pers.naskladeed<Gamez._Period[i]._Firm[j]._Rep_pers.zakazov)
 			{
-				b = Gamez._Period[i]._Firm[j]._Rep_pers.zakazov-Gamez._Period[i]._Firm[j]._Rep_pers.naskladeed;
-				if (b>=Gamez._Period[i]._Firm[j]._FirmData.proiz) 
+				ost = Gamez._Period[i]._Firm[j]._Rep_pers.zakazov-Gamez._Period[i]._Firm[j]._Rep_pers.naskladeed;
+				if (ost>=Gamez._Period[i]._Firm[j]._FirmData.proiz) 
 					{
 					Gamez._Period[i]._Firm[j]._Rep_pers.sppt = Gamez._Period[i]._Firm[j]._Rep_pers.nasklade+Gamez._Period[i]._Firm[j]._FirmData.proiz*Gamez._Period[i]._Firm[j]._Rep_pers.sebes;
 					Gamez._Period[i]._Firm[j]._Rep_pers.naskladeed = 0;
@@ -680,8 +673,8 @@ public class GameData : MonoBehaviourGUI
 					}
 					else
 					{
-					Gamez._Period[i]._Firm[j]._Rep_pers.sppt = Gamez._Period[i]._Firm[j]._Rep_pers.nasklade+b*Gamez._Period[i]._Firm[j]._Rep_pers.sebes;
-					Gamez._Period[i]._Firm[j]._Rep_pers.naskladeed = Gamez._Period[i]._Firm[j]._FirmData.proiz-b;
+					Gamez._Period[i]._Firm[j]._Rep_pers.sppt = Gamez._Period[i]._Firm[j]._Rep_pers.nasklade+ost*Gamez._Period[i]._Firm[j]._Rep_pers.sebes;
+					Gamez._Period[i]._Firm[j]._Rep_pers.naskladeed = Gamez._Period[i]._Firm[j]._FirmData.proiz-ost;
 					Gamez._Period[i]._Firm[j]._Rep_pers.nasklade = Gamez._Period[i]._Firm[j]._Rep_pers.naskladeed*Gamez._Period[i]._Firm[j]._Rep_pers.sebes;
 					}
 			}
@@ -755,44 +748,44 @@ public class GameData : MonoBehaviourGUI
 	/// </summary>
 	public void Calc_rifs(int i)
 	{
-		float v1, v2;
-		float v4, v5;
+		float allnir, firmnir;
+		float allmark, firmmark;
 		
 		for (int j=0; j<Gamez._Period[i]._Firm.Length; j++)
 		{
 		Gamez._Period[i]._Firm[j]._Rep_pers.rif1 = Gamez._Period[i-1]._Firm[j]._Rep_pers.rif1+5*(Gamez._Period[i]._Firm[j]._Rep_pers.chist_prib-Gamez._Period[0]._Firm[j]._Rep_pers.chist_prib)/Gamez._Period[0]._Firm[j]._Rep_pers.chist_prib;
-		v2 = 0;
-		v1 = 0;
+		firmnir = 0;
+		allnir = 0;
 		for (int k1=0; k1<=i; k1++)
 		{
 			for (int j1=0; j1<Gamez._Period[i]._Firm.Length; j1++)
 			{
-				v1 = v1+Gamez._Period[k1]._Firm[j1]._FirmData.nir;
+				allnir = allnir+Gamez._Period[k1]._Firm[j1]._FirmData.nir;
 				if (j1==j) 
 				{
-					v2 = v2+Gamez._Period[k1]._Firm[j1]._FirmData.nir;
+					firmnir = firmnir+Gamez._Period[k1]._Firm[j1]._FirmData.nir;
 				}
 			}
 		}
 
-		v4 = 0;
+		allmark = 0;
 	
-		v5 = 0;
+		firmmark = 0;
 	
 		for (int k1=0; k1<=i; k1++)
 		{
 			for (int j1=0; j1<Gamez._Period[i]._Firm.Length; j1++)
 			{
-				v4 = v4+Gamez._Period[k1]._Firm[j1]._FirmData.mark;
+				allmark = allmark+Gamez._Period[k1]._Firm[j1]._FirmData.mark;
 				if (j1==j) 
 				{
-					v5 = v5+Gamez._Period[k1]._Firm[j1]._FirmData.mark;
+					firmmark = firmmark+Gamez._Period[k1]._Firm[j1]._FirmData.mark;
 				}
 			}
 		}	
 	// Share of all marketing and research spent to date. Multiplying by 10 × the number of firms
 	// makes an equal share worth 10.
-	Gamez._Period[i]._Firm[j]._Rep_pers.rif2 = (v2+v5)/(v1+v4);
+	Gamez._Period[i]._Firm[j]._Rep_pers.rif2 = (firmnir+firmmark)/(allnir+allmark);
 	Gamez._Period[i]._Firm[j]._Rep_pers.rif2 = 10*Gamez._Period[i]._Firm.Length*Gamez._Period[i]._Firm[j]._Rep_pers.rif2;
 	Gamez._Period[i]._Firm[j]._Rep_pers.rif3 = 10*Gamez._Period[i]._Firm.Length*Gamez._Period[i]._Firm[j]._Rep_pers.moshed/Gamez._Period[i]._Rep_indus.allmosh;
 	if (Gamez._Period[i]._Firm[j]._Rep_pers.sebes>0) 

@@ -67,7 +67,7 @@ public class robot: MonoBehaviour{
 		invest = new float [predel];
 		price = new float [predel];
 		pribil = new float [predel];
-		int i1 = 0;
+		int savedtype = 0;
 		int i;
 		// The type is set on period 0, and later periods inherit it through that entry. It is
 		// chosen at random from 1 to 3, because the integer Random.Range excludes the upper bound,
@@ -76,10 +76,10 @@ public class robot: MonoBehaviour{
 		{
 			if (GD.Gamez._Period[i]._Firm[nfirm].Robotype>0)
 			{
-				i1 = GD.Gamez._Period[i]._Firm[nfirm].Robotype;
+				savedtype = GD.Gamez._Period[i]._Firm[nfirm].Robotype;
 			}
 		}
-		if (i1 ==0)
+		if (savedtype ==0)
 		{
 			GD.Gamez._Period[0]._Firm[nfirm].Robotype=UnityEngine.Random.Range(1,4);
 		}
@@ -92,7 +92,7 @@ public class robot: MonoBehaviour{
 	/// </summary>
 	void SetType(int robotype)
 	{
-		float k3=0;
+		float bank_proc=0;
 		int minus = 0;
 		int plus = 0;
 		// Other firms are given last period's decisions for these trials and restored by
@@ -104,7 +104,7 @@ public class robot: MonoBehaviour{
 			{					
 				mark[k]=UnityEngine.Random.Range(0,10)*1000;
 				nir[k]=UnityEngine.Random.Range(1,20)*100;
-				invest[k]=UnityEngine.Random.Range(0,2)*1000+(float)(GD.Gamez._Period[nperiod]._Firm[nfirm]._Rep_pers.amortiz);
+				invest[k]=UnityEngine.Random.Range(0,2)*1000+GD.Gamez._Period[nperiod]._Firm[nfirm]._Rep_pers.amortiz;
 				minus=5;
 				plus=30;
 			}
@@ -112,7 +112,7 @@ public class robot: MonoBehaviour{
 			{
 				mark[k]=UnityEngine.Random.Range(1,20)*100;
 				nir[k]=UnityEngine.Random.Range(1,20)*100;
-				invest[k]=UnityEngine.Random.Range(0,10)*1000+(float)(GD.Gamez._Period[nperiod]._Firm[nfirm]._Rep_pers.amortiz);
+				invest[k]=UnityEngine.Random.Range(0,10)*1000+GD.Gamez._Period[nperiod]._Firm[nfirm]._Rep_pers.amortiz;
 				minus=2;
 				plus=10;
 			}
@@ -120,7 +120,7 @@ public class robot: MonoBehaviour{
 			{
 				mark[k]=UnityEngine.Random.Range(2,15)*100;
 				nir[k]=UnityEngine.Random.Range(0,10)*1000;
-				invest[k]=UnityEngine.Random.Range(0,3)*1000+(float)(GD.Gamez._Period[nperiod]._Firm[nfirm]._Rep_pers.amortiz);
+				invest[k]=UnityEngine.Random.Range(0,3)*1000+GD.Gamez._Period[nperiod]._Firm[nfirm]._Rep_pers.amortiz;
 				minus=7;
 				plus=20;
 			}
@@ -128,7 +128,7 @@ public class robot: MonoBehaviour{
 			{
 				mark[k]=UnityEngine.Random.Range(3,50)*100;
 				nir[k]=UnityEngine.Random.Range(3,50)*100;
-				invest[k]=UnityEngine.Random.Range(3,50)*100+(float)(GD.Gamez._Period[nperiod]._Firm[nfirm]._Rep_pers.amortiz);
+				invest[k]=UnityEngine.Random.Range(3,50)*100+GD.Gamez._Period[nperiod]._Firm[nfirm]._Rep_pers.amortiz;
 				minus=3;
 				plus=8;
 			}
@@ -140,11 +140,11 @@ public class robot: MonoBehaviour{
 			}
 			if (nperiod == GD.Gamez._Period.Length)
 			{
-				invest[k]=(float)(GD.Gamez._Period[nperiod]._Firm[nfirm]._Rep_pers.amortiz);
+				invest[k]=GD.Gamez._Period[nperiod]._Firm[nfirm]._Rep_pers.amortiz;
 			}
 			ost = mark[k] + nir[k] + invest[k] + zatrati;
 			// Each trial starts with no interest and no extended loan of its own.
-			k3 = 0;
+			bank_proc = 0;
 			GD.Gamez._Period[nperiod]._Firm[nfirm]._Rep_pers.zaymiex = 0;
 			if ((ost - nal) > 0)
 			{
@@ -157,11 +157,11 @@ public class robot: MonoBehaviour{
 				// The quarterly interest on the loans used in the price. Rates appear to be annual
 				// percentages divided over four quarters, with a 1 point margin on the ordinary
 				// loan.
-				k3 = (GD.Gamez._Period [nperiod]._Firm [nfirm]._Rep_pers.zaymiex * (GD.Gamez._Period [nperiod]._Rep_indus.bank_st_ex) / 400 + GD.Gamez._Period [nperiod]._Firm [nfirm]._Rep_pers.zaymi * ((GD.Gamez._Period [nperiod]._Rep_indus.bank_st) / 100f + 0.01f) / 4);
+				bank_proc = GD.Gamez._Period [nperiod]._Firm [nfirm]._Rep_pers.zaymiex * GD.Gamez._Period [nperiod]._Rep_indus.bank_st_ex / 400 + GD.Gamez._Period [nperiod]._Firm [nfirm]._Rep_pers.zaymi * (GD.Gamez._Period [nperiod]._Rep_indus.bank_st / 100f + 0.01f) / 4;
 			}
 			// Full-cost price per unit, with a fixed overhead of 3500. If proiz is 0 this divides
 			// by zero.
-			price [k] = (((3500 + zatrati) + invest [k]) + nir [k] + mark [k] + k3) / proiz;
+			price [k] = (3500 + zatrati + invest [k] + nir [k] + mark [k] + bank_proc) / proiz;
 			// Random jitter around the cost price. The float Range allows from price-minus up to
 			// price+plus.
 			price [k] = UnityEngine.Random.Range (price [k] - minus, price [k] + plus);
@@ -234,8 +234,7 @@ public class robot: MonoBehaviour{
 	public void Calc_pers_rep1(int i, int k)
 	{
 		Gamez._Period[i]._Rep_indus.allsklad =0;
-		float dop1 = Gamez._Period [i]._Firm[k]._Rep_pers.zakazov;
-		viruchka=dop1 * Gamez._Period [i]._Firm[k]._FirmData.price;
+		viruchka=Gamez._Period [i]._Firm[k]._Rep_pers.zakazov * Gamez._Period [i]._Firm[k]._FirmData.price;
 		if (Gamez._Period [i]._Firm[k]._Rep_pers.naskladeed>0)
 		{
 			if (Gamez._Period [i]._Firm[k]._Rep_pers.naskladeed<Gamez._Period [i]._Firm[k]._Rep_pers.zakazov)
