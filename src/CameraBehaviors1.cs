@@ -134,8 +134,8 @@ public class CameraBehaviors1 : MonoBehaviour {
 							// With width 1000, touch x 50 gives 0.25, and BoundLeft 300 with
 							// BoundRight 100 gives world x 250. Height stays at the home view's.
 							float knopkaX = Input.touches [0].position.x / (rect.x + rect.width), knopkaY = Input.touches [0].position.y / (rect.y + rect.height);
-							x = BoundLeft + (knopkaX) * (BoundRight - BoundLeft);
-							z = BoundTop - (knopkaY) * (BoundTop - BoundBottom);
+							x = BoundLeft + knopkaX * (BoundRight - BoundLeft);
+							z = BoundTop - knopkaY * (BoundTop - BoundBottom);
 							y = r1 [0].y;
 							transform.position = new Vector3 (x, y, z);
 						}
@@ -189,7 +189,7 @@ public class CameraBehaviors1 : MonoBehaviour {
 				}
 		}
 	}
-	void CameraMovement(Vector3 rr1, Vector3 rr2) {
+	void CameraMovement(Vector3 pos, Vector3 euler) {
 		if (ui.disp_timer > Time.time) {
 			// disp_anim_n cancels out, so the camera is elapsed/disp_anim of the way from
 			// prev_pos: with disp_anim 2 and 0.5 s elapsed, a quarter. Nothing moves once
@@ -197,8 +197,8 @@ public class CameraBehaviors1 : MonoBehaviour {
 			float tm = Time.time - (ui.disp_timer-ui.disp_anim);
 			tm /= (ui.disp_anim/ui.disp_anim_n);
 			
-			transform.position = new Vector3(prev_pos.x + tm*(rr1.x - prev_pos.x)/ui.disp_anim_n,prev_pos.y + tm*(rr1.y - prev_pos.y)/ui.disp_anim_n,prev_pos.z + tm*(rr1.z - prev_pos.z)/ui.disp_anim_n);
-			transform.eulerAngles = new Vector3(prev_euler.x + tm*((rr2.x - prev_euler.x)/ui.disp_anim_n),prev_euler.y + tm*((rr2.y - prev_euler.y)/ui.disp_anim_n),prev_euler.z + tm*((rr2.z - prev_euler.z)/ui.disp_anim_n));
+			transform.position = new Vector3(prev_pos.x + tm*(pos.x - prev_pos.x)/ui.disp_anim_n,prev_pos.y + tm*(pos.y - prev_pos.y)/ui.disp_anim_n,prev_pos.z + tm*(pos.z - prev_pos.z)/ui.disp_anim_n);
+			transform.eulerAngles = new Vector3(prev_euler.x + tm*((euler.x - prev_euler.x)/ui.disp_anim_n),prev_euler.y + tm*((euler.y - prev_euler.y)/ui.disp_anim_n),prev_euler.z + tm*((euler.z - prev_euler.z)/ui.disp_anim_n));
 		}
 	}
 	void UpdateInput() {
@@ -286,13 +286,13 @@ public class CameraBehaviors1 : MonoBehaviour {
 		} else {
 			// The distance between the two fingers, at the start and now. Spreading them sets
 			// speedY 1, which lowers the camera; pinching sets -1; the same spacing leaves it.
-			float total = Mathf.Sqrt (Mathf.Pow (initialTouch0Position.x - initialTouch1Position.x, 2) + Mathf.Pow (initialTouch0Position.y - initialTouch1Position.y, 2));
+			float initialDistance = Mathf.Sqrt (Mathf.Pow (initialTouch0Position.x - initialTouch1Position.x, 2) + Mathf.Pow (initialTouch0Position.y - initialTouch1Position.y, 2));
 			
-			float _total = Mathf.Sqrt (Mathf.Pow (touch0.position.x - touch1.position.x, 2) + Mathf.Pow (touch0.position.y - touch1.position.y, 2));
+			float distance = Mathf.Sqrt (Mathf.Pow (touch0.position.x - touch1.position.x, 2) + Mathf.Pow (touch0.position.y - touch1.position.y, 2));
 			
-			if (_total > total) {
+			if (distance > initialDistance) {
 				speedY = 1;
-			} else if (_total < total) {
+			} else if (distance < initialDistance) {
 				speedY = -1;
 			}
 		}

@@ -61,7 +61,6 @@ public class HUDFPS : MonoBehaviour
 			{
 				// display two fractional digits (f2 format)
 				float fps = this.accum / this.frames;
-				string format = System.String.Format("{0:F2} FPS", fps);
 				this.timeleft = this.updateInterval;				
 
 				if (fps<10) {cnt++;}
@@ -85,7 +84,7 @@ public class HUDFPS : MonoBehaviour
 						// already in the scene.
 						if(GameObject.FindGameObjectsWithTag("graf1").Length==0)
 						{	
-							GameObject go=Instantiate(Resources.Load("2",typeof(GameObject))) as GameObject;
+							Instantiate(Resources.Load("2",typeof(GameObject)));
 						}
 					}
 					if((float)m30/(float)sumcnt>0.8)
@@ -95,7 +94,7 @@ public class HUDFPS : MonoBehaviour
 
 						if(GameObject.FindGameObjectsWithTag("graf2").Length==0)
 						{	
-							GameObject go=Instantiate(Resources.Load("3",typeof(GameObject))) as GameObject;
+							Instantiate(Resources.Load("3",typeof(GameObject)));
 						}
 					}
 					if((float)m40/(float)sumcnt>0.8)
@@ -104,7 +103,7 @@ public class HUDFPS : MonoBehaviour
 						
 						if(GameObject.FindGameObjectsWithTag("graf3").Length==0)
 						{	
-							GameObject go=Instantiate(Resources.Load("8",typeof(GameObject))) as GameObject;
+							Instantiate(Resources.Load("8",typeof(GameObject)));
 						}
 					}
 					if((float)m50/(float)sumcnt>0.8)
@@ -113,12 +112,12 @@ public class HUDFPS : MonoBehaviour
 						
 						if(GameObject.FindGameObjectsWithTag("graf4").Length==0)
 						{	
-							GameObject go=Instantiate(Resources.Load("4",typeof(GameObject))) as GameObject;
-							 go=Instantiate(Resources.Load("5",typeof(GameObject))) as GameObject;
-							 go=Instantiate(Resources.Load("6",typeof(GameObject))) as GameObject;
+							Instantiate(Resources.Load("4",typeof(GameObject)));
+							Instantiate(Resources.Load("5",typeof(GameObject)));
+							Instantiate(Resources.Load("6",typeof(GameObject)));
 							
-							go=Instantiate(Resources.Load("0",typeof(GameObject))) as GameObject;
-							 go=Instantiate(Resources.Load("1",typeof(GameObject))) as GameObject;
+							Instantiate(Resources.Load("0",typeof(GameObject)));
+							Instantiate(Resources.Load("1",typeof(GameObject)));
 							mtest.ui.cam.GetComponent<SSAOEffect>().enabled=true;
 						}
 					}							

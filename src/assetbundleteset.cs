@@ -17,7 +17,7 @@ public class assetbundleteset : MonoBehaviour {
 		if (loadedAssetBundle == null || loadedAssetBundle.mainAsset == null) {
 			Debug.Log ("===Nope, sending isn't working");
 		} else {
-			AssetBundleCreateRequest request = AssetBundle.LoadFromMemoryAsync(cubeWWW.bytes);
+			AssetBundle.LoadFromMemoryAsync(cubeWWW.bytes);
 		
 			Debug.Log ("===YAY! sending: " + loadedAssetBundle.mainAsset.name);					
 		}
@@ -35,7 +35,7 @@ public class assetbundleteset : MonoBehaviour {
 		if (fileAsText != null)
 		{
 			
-		byte[] foo = fileAsText.bytes.Clone() as byte[];
+		byte[] bytes = fileAsText.bytes.Clone() as byte[];
 	
 
 		
@@ -55,9 +55,6 @@ public class assetbundleteset : MonoBehaviour {
 		if (isRestored == false)
 		{
 
-			Vector3 ve = new Vector3(0,0,0);
-			Quaternion q = Quaternion.identity;
-			
 			// Paths under Assets only exist while running in the editor.
 			AssetBundle deSerializedAsset = AssetBundle.LoadFromFile("Assets/Resources/"+name+"q.bytes");
 			
@@ -67,7 +64,7 @@ public class assetbundleteset : MonoBehaviour {
 			} else {	
 			
 
-				Object go = Instantiate (deSerializedAsset.mainAsset, ve, q);
+				Instantiate (deSerializedAsset.mainAsset, new Vector3(0,0,0), Quaternion.identity);
 				Debug.Log ("===YAY! Found the gameobject: " + deSerializedAsset.mainAsset.name);
 			
 	
