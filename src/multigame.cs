@@ -64,8 +64,8 @@ public class multigame : MonoBehaviour
     private string[,] players;
     private bool[] ans;
     private bool[] msg;
-    private string[] arr;
-    private System.Numerics.BigInteger[] arr2;
+    private string[] ids;
+    private System.Numerics.BigInteger[] keys;
     private bool[] leftpl;
 
     private UI ui;
@@ -176,9 +176,6 @@ public class multigame : MonoBehaviour
 
         s = s + "\nreceive: " + msg1;
         s = s + "\nsend : " + msg2;
-
-
-        GUIStyle sty = new GUIStyle();
     }
 
     //======================================================================
@@ -344,23 +341,22 @@ public class multigame : MonoBehaviour
                 isSolsended = false;
 
                 numpl = GPGMultiplayer.getParticipants().ToArray().Length + 1;
-                MP = new GPGMultiplayerParticipant[numpl - 1];
                 MP = GPGMultiplayer.getParticipants().ToArray();
 
 
                 players = new string[numpl, 999];
-                arr = new string[numpl];
-                arr2 = new System.Numerics.BigInteger[numpl];
+                ids = new string[numpl];
+                keys = new System.Numerics.BigInteger[numpl];
                 ans = new bool[numpl];
                 msg = new bool[numpl];
                 leftpl = new bool[numpl];
                 ClearPlayers();
 
 
-                // point 0 fill arr from MP and mine
+                // fill ids from MP and mine
                 for (int i = 0; i < numpl - 1; i++)
-                { arr[i] = MP[i].participantId; }
-                arr[numpl - 1] = GPGMultiplayer.getCurrentPlayerParticipantId();
+                { ids[i] = MP[i].participantId; }
+                ids[numpl - 1] = GPGMultiplayer.getCurrentPlayerParticipantId();
                 GetId();
 
                 if (ui.nfirm == 0) isMaster = true; else isMaster = false;
@@ -518,19 +514,19 @@ public class multigame : MonoBehaviour
 
                 if (isMaster)
                 {
-                    // 1. Perform Calc for them
+                    // Perform Calc for them
                     robot ro = new robot();
                     ro.GD = ui.GD;
                     Game G2 = ui.GD.Gamez;
                     ro.nperiod = ui.activeperiod;
                     for (int j = 0; j < ui.GD.Gamez._Period[ui.activeperiod]._Firm.Length; j++)
                     {
-                        if (j < arr.Length && leftpl[j])
+                        if (j < ids.Length && leftpl[j])
                         {
                             ro.nfirm = j;
                             ro.SetData();
                         }
-                        if (j >= arr.Length)
+                        if (j >= ids.Length)
                         {
                             ro.nfirm = j;
                             ro.SetData();
@@ -542,7 +538,7 @@ public class multigame : MonoBehaviour
                     UnityEngine.Random.seed = ui.gamelength * 100 + ui.activeperiod;
                     ui.CalcInd();
 
-                    // 2. Send to them
+                    // Send to them
                     FirmData[] fd_a = new FirmData[ui.GD.Gamez._Period[ui.activeperiod]._Firm.Length];
                     for (int j = 0; j < ui.GD.Gamez._Period[ui.activeperiod]._Firm.Length; j++)
                     {
@@ -624,7 +620,7 @@ public class multigame : MonoBehaviour
                 day = float.Parse(System.DateTime.Now.ToString("dd"));
 
             mtest.ui.dataPer1.GetComponentInChildren<Text>().text = (day < 10 ? "0" + day.ToString() : day.ToString())
-                + (num_mes_all < 10 ? "-0" : "-") + (num_mes_all).ToString() + "-" + year.ToString();
+                + (num_mes_all < 10 ? "-0" : "-") + num_mes_all.ToString() + "-" + year.ToString();
         }
         //===========================================================
         //=================    ОШИБКА ОЖИДАНИЯ РЕШЕНИЙ ======
@@ -695,7 +691,6 @@ public class multigame : MonoBehaviour
     {
         //================ ПРИЕМ СООБЩЕНИЙ ИГРОКОВ////
         pFirmData XD;
-        XD = new pFirmData();
 
         //our own messages may come back, so we need to ignore them
         if (senderParticipantId == GPGMultiplayer.getCurrentPlayerParticipantId())
@@ -703,7 +698,6 @@ public class multigame : MonoBehaviour
 
         XmlSerializer serializer = new XmlSerializer(typeof(pFirmData));
         MemoryStream memoryStream = new MemoryStream(bytes);
-        XmlTextWriter xmlTextWriter = new XmlTextWriter(memoryStream, System.Text.Encoding.UTF8);
         XmlReaderSettings readerSettings = new XmlReaderSettings();
         readerSettings.ProhibitDtd = true;
         readerSettings.XmlResolver = null;
@@ -817,13 +811,12 @@ public class multigame : MonoBehaviour
             SendAMessage(senderParticipantId, nilXD);
             if (GetSenderId(senderParticipantId) == 0)
             {
-                FirmData[] fdTemp_a = XD.firmdata;
-                FirmData[] fdTemp_b = XD.firmdata ?? new FirmData[0];
-                int fdCount = Math.Min(fdTemp_b.Length, ui.GD.Gamez._Period[ui.activeperiod]._Firm.Length);
+                FirmData[] fd_a = XD.firmdata ?? new FirmData[0];
+                int fdCount = Math.Min(fd_a.Length, ui.GD.Gamez._Period[ui.activeperiod]._Firm.Length);
 
                 for (int j = 0; j < fdCount; j++)
                 {
-                    ui.GD.Gamez._Period[ui.activeperiod]._Firm[j]._FirmData = fdTemp_a[j];
+                    ui.GD.Gamez._Period[ui.activeperiod]._Firm[j]._FirmData = fd_a[j];
                 }
             }
         }
@@ -831,16 +824,12 @@ public class multigame : MonoBehaviour
 
     public void SendAMessage(string participantId, object pObject)
     {
-        string pxmlstring = null;
-
         MemoryStream memoryStream = new MemoryStream();
 
         XmlSerializer serializer = new XmlSerializer(typeof(pFirmData));
         XmlTextWriter xmlTextWriter = new XmlTextWriter(memoryStream, System.Text.Encoding.UTF8);
 
-        var XD = new pFirmData();
-
-        XD = (pFirmData)pObject;
+        var XD = (pFirmData)pObject;
         serializer.Serialize(xmlTextWriter, XD);
         memoryStream = (MemoryStream)xmlTextWriter.BaseStream;
 
@@ -856,8 +845,6 @@ public class multigame : MonoBehaviour
 
     public void SendMessage(object pObject)
     {
-
-        string pxmlstring = null;
 
         MemoryStream memoryStream = new MemoryStream();
 
@@ -906,7 +893,6 @@ public class multigame : MonoBehaviour
             var result = utf8.GetString(memoryStream.ToArray());
             result = result.Replace("pFirmData2", "pFirmData");
 
-            utf8 = new System.Text.UTF8Encoding();
             GPGMultiplayer.sendReliableRealtimeMessageToAll(utf8.GetBytes(result));
         }
         else
@@ -925,56 +911,56 @@ public class multigame : MonoBehaviour
     public void GetId()
     {
 
-        string tmp_arr = string.Empty;
+        string tmp_id = string.Empty;
         string tmp_sum = string.Empty;
-        System.Numerics.BigInteger tmp_arr2;
+        System.Numerics.BigInteger tmp_key;
 
-        // point 1 fill arr2 from arr: whole numbers of any length, so keys of different suffixes differ
-        for (int i = 0; i < arr.Length; i++)
+        // fill keys from ids: whole numbers of any length, so keys of different suffixes differ
+        for (int i = 0; i < ids.Length; i++)
         {
-            int j = arr[i].Length - 1;
-            bool ff = true;
-            while (ff)
+            int j = ids[i].Length - 1;
+            bool clash = true;
+            while (clash)
             {
                 j--;
-                ff = false;
+                clash = false;
                 tmp_sum = string.Empty;
-                for (int k = arr[i].Length - 1; k > j; k--)
-                { tmp_sum = tmp_sum + arr[i][k].GetHashCode() + string.Empty; }
-                arr2[i] = System.Numerics.BigInteger.Parse(tmp_sum);
+                for (int k = ids[i].Length - 1; k > j; k--)
+                { tmp_sum = tmp_sum + ids[i][k].GetHashCode() + string.Empty; }
+                keys[i] = System.Numerics.BigInteger.Parse(tmp_sum);
                 for (int l = 0; l < i; l++)
                 {
-                    if (arr2[i] == arr2[l])
+                    if (keys[i] == keys[l])
                     {
                         tmp_sum = string.Empty;
-                        for (int k = arr[i].Length - 1; k > j - 1; k--)
-                        { tmp_sum = tmp_sum + arr[l][k].GetHashCode() + string.Empty; }
-                        arr2[l] = System.Numerics.BigInteger.Parse(tmp_sum);
-                        ff = true;
+                        for (int k = ids[i].Length - 1; k > j - 1; k--)
+                        { tmp_sum = tmp_sum + ids[l][k].GetHashCode() + string.Empty; }
+                        keys[l] = System.Numerics.BigInteger.Parse(tmp_sum);
+                        clash = true;
                     }
                 }
             }
         }
-        // point2 sort arr and arr2
-        for (int i = 0; i < arr.Length; i++)
+        // sort ids and keys
+        for (int i = 0; i < ids.Length; i++)
         {
-            for (int j = 0; j < arr.Length - i - 1; j++)
+            for (int j = 0; j < ids.Length - i - 1; j++)
             {
-                if (arr2[j] > arr2[j + 1])
+                if (keys[j] > keys[j + 1])
                 {
-                    tmp_arr2 = arr2[j];
-                    arr2[j] = arr2[j + 1];
-                    arr2[j + 1] = tmp_arr2;
-                    tmp_arr = arr[j];
-                    arr[j] = arr[j + 1];
-                    arr[j + 1] = tmp_arr;
+                    tmp_key = keys[j];
+                    keys[j] = keys[j + 1];
+                    keys[j + 1] = tmp_key;
+                    tmp_id = ids[j];
+                    ids[j] = ids[j + 1];
+                    ids[j + 1] = tmp_id;
                 }
             }
         }
-        for (int i = 0; i < arr.Length; i++)
+        for (int i = 0; i < ids.Length; i++)
         {
-            players[i, 0] = arr[i];
-            if (arr[i] == GPGMultiplayer.getCurrentPlayerParticipantId())
+            players[i, 0] = ids[i];
+            if (ids[i] == GPGMultiplayer.getCurrentPlayerParticipantId())
                 ui.nfirm = i;
         }
 
@@ -983,16 +969,16 @@ public class multigame : MonoBehaviour
     public int GetSenderId(string senderParticipantId)
     {
 
-        for (int i = 0; i < arr.Length; i++)
-        { if (arr[i] == senderParticipantId) return i; }
+        for (int i = 0; i < ids.Length; i++)
+        { if (ids[i] == senderParticipantId) return i; }
 
-        return arr.Length;
+        return ids.Length;
     }
 
 
     public bool isDataLoad()
     {
-        for (int i = 0; i < arr.Length; i++)
+        for (int i = 0; i < ids.Length; i++)
         {
             if (players[i, ui.activeperiod] != "1") return false;
         }
@@ -1019,7 +1005,7 @@ public class multigame : MonoBehaviour
 
     public void SetLeftPl()
     {
-        if (leftpl.Length > 0 && msg.Length > 0 && ans.Length > 0 && arr.Length > 0)
+        if (leftpl.Length > 0 && msg.Length > 0 && ans.Length > 0 && ids.Length > 0)
         {
             for (int i = 0; i < leftpl.Length; i++)
             {
@@ -1039,8 +1025,8 @@ public class multigame : MonoBehaviour
         send_sinh = 0;
         send_sinh2 = 0;
         quit_cnt = 0;
-        if (arr != null)
-            for (int i = 0; i < arr.Length; i++)
+        if (ids != null)
+            for (int i = 0; i < ids.Length; i++)
             {
                 players[i, ui.activeperiod] = string.Empty;
                 ans[i] = false;
@@ -1296,7 +1282,6 @@ public class multigame : MonoBehaviour
         GPGMultiplayerManager.onPeerLeftEvent -= onPeerLeftEvent;           // other player left
 
         GPGMultiplayerManager.onPeerConnectedEvent -= onPeerConnectedEvent;                 // other player joined
-        GPGMultiplayerManager.onRealTimeMessageReceivedEvent -= onRealTimeMessageReceivedEvent;     // real-time message recieved
         GPGManager.submitScoreFailedEvent -= submitScoreFailedEvent;
         GPGManager.submitScoreSucceededEvent -= submitScoreSucceededEvent;
         GPGManager.authenticationSucceededEvent -= authenticationSucceededEvent;

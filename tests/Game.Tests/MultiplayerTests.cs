@@ -176,8 +176,8 @@ public class MultiplayerTests : IDisposable
         object ml = p.Static("mtest", "ml");
         Type t = ml.GetType();
         System.Reflection.BindingFlags own = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-        t.GetField("arr", own).SetValue(ml, new[] { "p_yA", "p_xA" });
-        System.Reflection.FieldInfo keys = t.GetField("arr2", own);
+        t.GetField("ids", own).SetValue(ml, new[] { "p_yA", "p_xA" });
+        System.Reflection.FieldInfo keys = t.GetField("keys", own);
         keys.SetValue(ml, Array.CreateInstance(keys.FieldType.GetElementType(), 2));
         t.GetField("players", own).SetValue(ml, new string[2, 999]);
         t.GetMethod("GetId").Invoke(ml, null);
