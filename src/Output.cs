@@ -27,7 +27,7 @@ public class Output : MonoBehaviour {
 		GUI.backgroundColor = new Color(1,1,1,0);
 
 		//Record all the states that might be changed now :-(
-		int selectpos = editor.pos;
+		int caretPos = editor.pos;
 		// Both the caret (pos) and the selection anchor (selectPos) are saved because the word
 		// loop moves them.
 		int selectPos = editor.selectPos;
@@ -58,8 +58,8 @@ public class Output : MonoBehaviour {
 		// The anchor is placed first and the selection is then extended to the caret, rebuilding
 		// the user's selection in its original direction.
 		editor.MoveCursorToPosition(cursorpos);
-		Vector2 curorpos2 = textstyle.GetCursorPixelPosition(editor.position, editor.content, selectpos);
-		editor.SelectToPosition(curorpos2);
+		Vector2 caretCursorPos = textstyle.GetCursorPixelPosition(editor.position, editor.content, caretPos);
+		editor.SelectToPosition(caretCursorPos);
 
 		//Restore original colors
 		GUI.color = origColor;

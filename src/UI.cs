@@ -130,9 +130,7 @@ public partial class UI : MonoBehaviourGUI
     private GUIStyle slider, sliderThumb;
 
 
-    private
-
-        int sspos = 1;
+    private int sspos = 1;
     private int lngN = 0;
     private Lang L ;
 
@@ -251,7 +249,7 @@ public partial class UI : MonoBehaviourGUI
         }
         else
         {
-            GameObject gp12 = Instantiate(Resources.Load("2", typeof(GameObject))) as GameObject;
+            Instantiate(Resources.Load("2", typeof(GameObject)));
         }
 
         if (PlayerPrefs.GetInt("Graf2") == 0)
@@ -266,7 +264,7 @@ public partial class UI : MonoBehaviourGUI
         }
         else
         {
-            GameObject gp12 = Instantiate(Resources.Load("3", typeof(GameObject))) as GameObject;
+            Instantiate(Resources.Load("3", typeof(GameObject)));
         }
 
         if (PlayerPrefs.GetInt("Graf3") == 0)
@@ -281,7 +279,7 @@ public partial class UI : MonoBehaviourGUI
         }
         else
         {
-            GameObject gp12 = Instantiate(Resources.Load("8", typeof(GameObject))) as GameObject;
+            Instantiate(Resources.Load("8", typeof(GameObject)));
 
         }
 
@@ -303,11 +301,11 @@ public partial class UI : MonoBehaviourGUI
         }
         else
         {
-            GameObject gp12 = Instantiate(Resources.Load("4", typeof(GameObject))) as GameObject;
-             gp12 = Instantiate(Resources.Load("5", typeof(GameObject))) as GameObject;
-             gp12 = Instantiate(Resources.Load("6", typeof(GameObject))) as GameObject;
-             gp12 = Instantiate(Resources.Load("0", typeof(GameObject))) as GameObject;
-             gp12 = Instantiate(Resources.Load("1", typeof(GameObject))) as GameObject;
+            Instantiate(Resources.Load("4", typeof(GameObject)));
+            Instantiate(Resources.Load("5", typeof(GameObject)));
+            Instantiate(Resources.Load("6", typeof(GameObject)));
+            Instantiate(Resources.Load("0", typeof(GameObject)));
+            Instantiate(Resources.Load("1", typeof(GameObject)));
             cam.GetComponent<SSAOEffect>().enabled = true ;
 
         }

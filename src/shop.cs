@@ -64,27 +64,27 @@ public class shop : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (shop1.activeSelf && !isset) {
-			float i = 10;
+			int i = 10;
 			foreach (GameObject t in GameObject.FindGameObjectsWithTag("shop").OrderBy(go=>go.name).ToArray()) {
-				t.GetComponent<UnityEngine.UI.Text>().text=mtest.L.w[PlayerPrefs.GetInt("lang"),49,(int)(i)];
+				t.GetComponent<UnityEngine.UI.Text>().text=mtest.L.w[PlayerPrefs.GetInt("lang"),49,i];
 				i++;
 			}
 			isset=true;
 		}
 		if (shop2.activeSelf && !isset) {
 			GameObject.Find("0ttl_shop").GetComponent<UnityEngine.UI.Text>().text=mtest.L.w[PlayerPrefs.GetInt("lang"),49,12];
-			float i = 20;
+			int i = 20;
 			foreach (GameObject t in GameObject.FindGameObjectsWithTag("shop").OrderBy(go=>go.name).ToArray()) {
-				t.GetComponent<UnityEngine.UI.Text>().text=mtest.L.w[PlayerPrefs.GetInt("lang"),49,(int)(i)];
+				t.GetComponent<UnityEngine.UI.Text>().text=mtest.L.w[PlayerPrefs.GetInt("lang"),49,i];
 				i++;
 			}
 			isset=true;
 		}
 		if (shop3.activeSelf && !isset) {
 			GameObject.Find("0ttl_shop").GetComponent<UnityEngine.UI.Text>().text=mtest.L.w[PlayerPrefs.GetInt("lang"),49,13];
-			float i = 26;
+			int i = 26;
 			foreach (GameObject t in GameObject.FindGameObjectsWithTag("shop").OrderBy(go=>go.name).ToArray()) {
-				t.GetComponent<UnityEngine.UI.Text>().text=mtest.L.w[PlayerPrefs.GetInt("lang"),49,(int)(i)];
+				t.GetComponent<UnityEngine.UI.Text>().text=mtest.L.w[PlayerPrefs.GetInt("lang"),49,i];
 				i++;
 			}
 			isset=true;
@@ -226,9 +226,9 @@ public class shop : MonoBehaviour {
 	}
 	private void ShowThanks(string str){
 		wnd01.SetActive (true);
-		GameObject.Find ("ttl_wnd0").GetComponent<UnityEngine.UI.Text> ().text=mtest.L.w[PlayerPrefs.GetInt("lang"),49,(int)(34)];
+		GameObject.Find ("ttl_wnd0").GetComponent<UnityEngine.UI.Text> ().text=mtest.L.w[PlayerPrefs.GetInt("lang"),49,34];
 		GameObject.Find ("wnd0_txt").GetComponent<UnityEngine.UI.Text> ().text=string.Empty;
-		GameObject.Find ("wnd0_txt2").GetComponent<UnityEngine.UI.Text> ().text=mtest.L.w[PlayerPrefs.GetInt("lang"),49,(int)(35)]+str;
+		GameObject.Find ("wnd0_txt2").GetComponent<UnityEngine.UI.Text> ().text=mtest.L.w[PlayerPrefs.GetInt("lang"),49,35]+str;
 	}
 	public void ReloadCars(){
 		if (PlayerPrefs.GetInt ("cars") == 1) car1.SetActive(true);

@@ -20,10 +20,6 @@ public class start : MonoBehaviour {
 	void OnGUI () {
 		GUI.color = new Color(1, 1, 1, 0.5f);
 		if (isLoading) {			
-			float barx = (Screen.width * 47) / 1024;
-			float bary = (Screen.height * 14) / 664;
-			float barw = (Screen.width * 930) / 1024;
-			float barh = (Screen.height * 64) / 664;
 			print("async.progress: "+async.progress);
 			GameObject.Find("Image").GetComponent<RectTransform>().anchorMax = new Vector2(async.progress, 0.089f);
 			GameObject.Find("Image").GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal,0);
