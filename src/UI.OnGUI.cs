@@ -769,7 +769,7 @@ public partial class UI : Prime31.MonoBehaviourGUI
                     msg =  L.w[lngN, 10, 9] + Mathf.Floor(GD.Gamez._Period[nperiod]._Rep_indus.allzakaz) + L.w[lngN, 5, 0] + "\n";
                     msg += L.w[lngN, 11, 0] + Mathf.Floor (GD.Gamez._Period[nperiod]._Rep_indus.allproiz)+L.w[lngN, 5, 0] + "\n";
                     msg += L.w[lngN, 11, 1] +Mathf.Floor( GD.Gamez._Period[nperiod]._Rep_indus.allsklad)+L.w[lngN, 5, 0] + "\n";
-                    msg += L.w[lngN, 11, 2] +Mathf.Floor( GD.Gamez._Period[nperiod]._Rep_indus.allmosh)+L.w[lngN, 5, 0] + "";
+                    msg += L.w[lngN, 11, 2] +Mathf.Floor( GD.Gamez._Period[nperiod]._Rep_indus.allmosh)+L.w[lngN, 5, 0];
                     GameObject.Find("dolya_txt").GetComponent<Text>().text = msg;
                 }
             }
@@ -1787,7 +1787,7 @@ public partial class UI : Prime31.MonoBehaviourGUI
             // dots.
             if (Mathf.Floor(activeperiod / 8)  >0)
             {
-                ki = (int)(1+activeperiod - 8*(Mathf.Floor((float)(activeperiod / 8))  ));
+                ki = (int)(1+activeperiod - 8*Mathf.Floor(activeperiod / 8));
             }
             else
             {

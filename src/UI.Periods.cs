@@ -65,10 +65,6 @@ public partial class UI : MonoBehaviourGUI
             // 29 firms fit in the 30-column table.
             for (int fi = 0; fi < GD.Gamez._Period[i]._Firm.Length; fi++)
             {
-                float rp = 0;
-                // rp is computed for each firm but is not written to the table.
-                rp = GD.Gamez._Period[i]._Firm[fi]._Rep_pers.nalichka - GD.Gamez._Period[i]._Firm[fi]._Rep_pers.zaymi + GD.Gamez._Period[i]._Rep_indus.bank_predel;
-
                 if (j == 0)
                     output[j, fi + 1] = GD.Gamez._Period[0]._Firm[fi].usrdata.name;
                 if (j == 1)
@@ -351,13 +347,13 @@ public partial class UI : MonoBehaviourGUI
                 {
                     if (PlayerPrefs.GetInt("Snd") == 0)
                     {
-                        int num = UnityEngine.Random.Range(0, 2);
+                        int sound = UnityEngine.Random.Range(0, 2);
 
-                        if (num == 0)
+                        if (sound == 0)
                         {
                             win_hlop.GetComponent<AudioSource>().Play();
                         }
-                        if (num == 1)
+                        if (sound == 1)
                         {
                             win_wuu.GetComponent<AudioSource>().Play();
                         }
@@ -371,17 +367,17 @@ public partial class UI : MonoBehaviourGUI
                         if (PlayerPrefs.GetInt("Snd") == 0)
                         {
 
-                            int num = UnityEngine.Random.Range(0, 3);
+                            int sound = UnityEngine.Random.Range(0, 3);
 
-                            if (num == 0)
+                            if (sound == 0)
                             {
                                 win1.GetComponent<AudioSource>().Play();
                             }
-                            if (num == 1)
+                            if (sound == 1)
                             {
                                 win_one_hlop.GetComponent<AudioSource>().Play();
                             }
-                            if (num == 2)
+                            if (sound == 2)
                             {
                                 win2_short.GetComponent<AudioSource>().Play();
                             }
@@ -546,7 +542,7 @@ public partial class UI : MonoBehaviourGUI
             GD.Gamez._Period[activeperiod]._Firm[nfirm]._Rep_pers.sebes = 18450  / (750 + GD.Gamez._Period[activeperiod - 1]._Firm[nfirm]._Rep_pers.moshsled * 0.5f);
             // The default investment is 5% of last period's moshsl, rounded down and formatted
             // with group separators. For example, 40000 gives "2,000".
-            invest = (Mathf.Floor(GD.Gamez._Period[activeperiod - 1]._Firm[nfirm]._Rep_pers.moshsl * 0.05f)).ToString("n0");
+            invest = Mathf.Floor(GD.Gamez._Period[activeperiod - 1]._Firm[nfirm]._Rep_pers.moshsl * 0.05f).ToString("n0");
             
             shownews[activeperiod] = true;
             
@@ -657,7 +653,7 @@ public partial class UI : MonoBehaviourGUI
                 proiz = Mathf.Floor(GD.Gamez._Period[activeperiod - 1]._Firm[nfirm]._Rep_pers.moshsled * 0.8f);
                 sr = GD.Gamez._Period[activeperiod]._Firm[nfirm]._Rep_pers.nalichka - GD.Gamez._Period[activeperiod]._Firm[nfirm]._Rep_pers.zaymi + GD.Gamez._Period[activeperiod]._Rep_indus.bank_predel;
                 GD.Gamez._Period[activeperiod]._Firm[nfirm]._Rep_pers.sebes = 18450 / (750 + GD.Gamez._Period[activeperiod - 1]._Firm[nfirm]._Rep_pers.moshsled * 0.5f);
-                invest = (Mathf.Floor(GD.Gamez._Period[activeperiod - 1]._Firm[nfirm]._Rep_pers.moshsl * 0.05f)).ToString("n0");
+                invest = Mathf.Floor(GD.Gamez._Period[activeperiod - 1]._Firm[nfirm]._Rep_pers.moshsl * 0.05f).ToString("n0");
                 
 
                 shownews[activeperiod] = true;
@@ -821,12 +817,6 @@ public partial class UI : MonoBehaviourGUI
             {
 
                 
-                GameObject[] sa = GameObject.FindGameObjectsWithTag("wnd_multi");
-                foreach (var g in sa)
-	            {
-                    g.SetActive(false);
-	            }
-
                 foreach (GameObject g in GameObject.FindGameObjectsWithTag("wnd_multi"))
                  {
                     g.SetActive(false);

@@ -871,7 +871,7 @@ public class windowz : MonoBehaviour
 
         GUI.skin.button.fixedWidth = Screen.width * 0.15f;
         GUI.skin.button.fixedHeight = Screen.height * 0.05f;
-        GUI.skin.button.fontSize = (int)(Screen.height / fz);
+        GUI.skin.button.fontSize = Screen.height / fz;
         if (GUI.Button(new Rect(wndBig.width * 0.8f, wndBig.height * 0.9f, wndBig.width * 0.1f, wndBig.height * 0.1f), "Закрыть"))
         {
             // Closing clears StartSet, so the next opening jumps back to the newest period, and it
@@ -947,7 +947,7 @@ public class windowz : MonoBehaviour
 
             GetRaiting(ui.nperiod);
             pers_st = new GUIStyle();
-            pers_st.fontSize = (int)(Screen.height / fz);
+            pers_st.fontSize = Screen.height / fz;
 
             // Column 0 holds labels set right, and column 1 holds values centred. Rows 1, 9 and 12
             // get a dotted underline 100 pixels long, drawn from 2×2 dots, that separates the
@@ -997,7 +997,7 @@ public class windowz : MonoBehaviour
 
             GetRaiting(ui.nperiod);
             pers_st = new GUIStyle();
-            pers_st.fontSize = (int)(Screen.height / fz);
+            pers_st.fontSize = Screen.height / fz;
 
             for (int j = 2; j < 4; j++)
                 for (int i = 0; i < 2; i++)
@@ -1026,7 +1026,7 @@ public class windowz : MonoBehaviour
 
             GetRaiting(ui.nperiod);
             pers_st = new GUIStyle();
-            pers_st.fontSize = (int)(Screen.height / fz);
+            pers_st.fontSize = Screen.height / fz;
 
             for (int j = 2; j < 5; j++)
                 for (int i = 2; i < 14; i++)
@@ -1077,7 +1077,7 @@ public class windowz : MonoBehaviour
 
             GetRaiting(ui.nperiod);
             pers_st = new GUIStyle();
-            pers_st.fontSize = (int)(Screen.height / fz);
+            pers_st.fontSize = Screen.height / fz;
 
             for (int j = 2; j < 4; j++)
                 for (int i = 18; i < 24; i++)
@@ -1106,7 +1106,7 @@ public class windowz : MonoBehaviour
 
             GetRaiting(ui.nperiod);
             pers_st = new GUIStyle();
-            pers_st.fontSize = (int)(Screen.height / fz);
+            pers_st.fontSize = Screen.height / fz;
 
             for (int j = 2; j < 4; j++)
                 for (int i = 24; i < 29; i++)
@@ -1133,7 +1133,7 @@ public class windowz : MonoBehaviour
             pers_st.alignment = TextAnchor.MiddleRight;
             GUI.Label(rect, "Цена", pers_st);
             rect.x += wndBig.width * 0.4f + wndBig.width * 0.065f;
-            pers_st2.fontSize = (int)(Screen.height / fz);
+            pers_st2.fontSize = Screen.height / fz;
             pers_st2.alignment = TextAnchor.MiddleCenter;
             GUI.Label(rect, ui.price + "$", pers_st2);
 
