@@ -126,14 +126,6 @@ public partial class UI : Prime31.MonoBehaviourGUI
                 }
 
             }
-            if (GameObject.FindGameObjectsWithTag("btn_multi_repeat").Length > 0)
-            {
-                foreach (GameObject go in GameObject.FindGameObjectsWithTag("btn_multi_repeat"))
-                {
-                    go.GetComponent<Text>().text = L.w[lngN, 48, 8];
-                }
-
-            }
           
             int z = 0;
             if (GameObject.FindGameObjectsWithTag("menu1").Length > 0)
@@ -178,7 +170,6 @@ public partial class UI : Prime31.MonoBehaviourGUI
         GUI.skin.label.alignment = TextAnchor.MiddleCenter;
         GUI.skin.button.fixedWidth = 150f;
         GUI.skin.label.normal.textColor = new Color(155 / 255f, 155 / 255f, 155 / 255f);
-        GUIStyle mtb = new GUIStyle(GUI.skin.textArea);
         GUI.skin.label.fontSize = Screen.height / fz * 2;
         GUI.skin.textArea.alignment = TextAnchor.UpperLeft;
         GUI.skin.window.fontSize = (int)(Screen.height / fz*1.1f);
@@ -245,14 +236,14 @@ public partial class UI : Prime31.MonoBehaviourGUI
             GameObject.Find("ProizTXT").GetComponent<Text>().text = Mathf.Floor(proiz)+" шт.";
             GameObject.Find("Proiztext").GetComponent<Text>().text = 
                 L.w[lngN, 6, 0] +
-                 Mathf.Floor(GD.Gamez._Period[activeperiod - 1]._Firm[nfirm]._Rep_pers.moshsled*0.8f).ToString( ("n0" )) +
+                 Mathf.Floor(GD.Gamez._Period[activeperiod - 1]._Firm[nfirm]._Rep_pers.moshsled*0.8f).ToString("n0") +
                  L.w[lngN, 6, 1] +
                  Mathf.Floor(GD.Gamez._Period[activeperiod - 1]._Firm[nfirm]._Rep_pers.moshsled)  +
                  L.w[lngN, 6, 2] +
                  Mathf.Floor(GD.Gamez._Period[activeperiod]._Firm[nfirm]._Rep_pers.sebes) +
                  L.w[lngN, 6, 3] +
-                 Mathf.Floor(GD.Gamez._Period[activeperiod]._Firm[nfirm]._Rep_pers.sebes*proiz).ToString(("n0"))+
-                 L.w[lngN, 6, 4]; ;
+                 Mathf.Floor(GD.Gamez._Period[activeperiod]._Firm[nfirm]._Rep_pers.sebes*proiz).ToString("n0")+
+                 L.w[lngN, 6, 4];
         }
     
         if (disp == dis.mark)
@@ -379,7 +370,7 @@ public partial class UI : Prime31.MonoBehaviourGUI
             else
             {
                 GameObject.Find("Pricetext").GetComponent<Text>().text +=
-                   L.w[lngN, 10, 6]; ;
+                   L.w[lngN, 10, 6];
             }
         }
     
@@ -424,12 +415,11 @@ public partial class UI : Prime31.MonoBehaviourGUI
             rect.y += wndBig.height * 0.08f;
             rect.width = wndBig.width * 0.5f;
             rect.height = wndBig.height * 0.07f;
-            Rect rect7 = new Rect(wndBig.width * 0.88f, rect.y *1.8f, wndBig.width * 0.05f, wndBig.height * 0.05f);
             w.sm_label.alignment = TextAnchor.MiddleLeft;
             w.sm_label.normal.textColor = Color.white;
             w.sm_label.font = Resources.Load("sserifer") as Font;
             w.sm_label.fontSize = Screen.height / 20;
-            if ((int)cr == 0)
+            if (cr == crit.price)
             {
                 indPanel2.SetActive(false);
                 indPanel1.SetActive(true);
@@ -680,7 +670,7 @@ public partial class UI : Prime31.MonoBehaviourGUI
                                 float stgn = 0;
                                 for (int i = 0; i < 400; i++)
                                 {
-                                    angl += 0.7853982f / 50;
+                                    angl += Mathf.PI / 4 / 50;
                                     float x = radius * Mathf.Cos(angl);
                                     float y = radius * Mathf.Sin(angl);
                                     w.circle_st.fixedWidth = Screen.width * 0.02f;
@@ -720,7 +710,7 @@ public partial class UI : Prime31.MonoBehaviourGUI
                                 }
                                 // Rings shrink by 1.2% of screen width until the radius reaches
                                 // zero, filling the disc.
-                                radius -= (Screen.width * 0.012f);
+                                radius -= Screen.width * 0.012f;
                                 angl = 0;
                             }
                         }
@@ -852,7 +842,7 @@ public partial class UI : Prime31.MonoBehaviourGUI
             {
                 GameObject.Find("btn_pers_rep_pfw").GetComponent<Button>().interactable = true;
             }
-            if ((int)cr2 == 0)
+            if (cr2 == crit2.chp)
             {
                 GetRepPers(nperiod,nfirm );
                 Chp.SetActive(true);
@@ -861,8 +851,8 @@ public partial class UI : Prime31.MonoBehaviourGUI
                 GameObject.Find("img_svsr").GetComponent<Image>().sprite = Resources.Load<Sprite>("img/bg_pers_sv_sr");
                 GameObject.Find("ttl1_rep_pers_chp").GetComponent<Text>().text = L.w[lngN, 12, 2];
                 GameObject.Find("ttl2_rep_pers_chp").GetComponent<Text>().text = L.w[lngN, 12, 3];
-                GameObject[] cr = GameObject.FindGameObjectsWithTag("Chp1");
-                GameObject[] cr2 = GameObject.FindGameObjectsWithTag("Chp2");
+                GameObject[] chp1 = GameObject.FindGameObjectsWithTag("Chp1");
+                GameObject[] chp2 = GameObject.FindGameObjectsWithTag("Chp2");
                 GameObject.Find("btn_chist").GetComponent<Image>().sprite = Resources.Load<Sprite>("img/btn_vkladka_on");
                 for (int j = 0; j < 2; j++)
                 {
@@ -871,7 +861,7 @@ public partial class UI : Prime31.MonoBehaviourGUI
                         int nki = 0;
                         if (j == 0)
                         {
-                            foreach (GameObject go in cr)
+                            foreach (GameObject go in chp1)
                             {
                                 if (nki == i)
                                 {
@@ -882,7 +872,7 @@ public partial class UI : Prime31.MonoBehaviourGUI
                         }
                         else
                         {
-                            foreach (GameObject go in cr2)
+                            foreach (GameObject go in chp2)
                             {
                                 if (nki == i)
                                 {
@@ -1752,30 +1742,30 @@ public partial class UI : Prime31.MonoBehaviourGUI
                 // The in-game date is today's month plus activeperiod − 1, carried into years. For
                 // example, month 11 in period 4 gives 14, which becomes month 2 of next year. The
                 // day is capped at 28 so every month is valid.
-                float mt = float.Parse(System.DateTime.Now.ToString("MM")) + (activeperiod - 1);
-                float gg;
-                 if (mt / 12 > 1)
+                float num_mes_all = float.Parse(System.DateTime.Now.ToString("MM")) + (activeperiod - 1);
+                float year;
+                 if (num_mes_all / 12 > 1)
                 {
-                    gg = float.Parse(System.DateTime.Now.ToString("yyyy")) + Mathf.Floor((mt - 1) / 12);
+                    year = float.Parse(System.DateTime.Now.ToString("yyyy")) + Mathf.Floor((num_mes_all - 1) / 12);
                 }
                 else
                 {
-                    gg = float.Parse(System.DateTime.Now.ToString("yyyy"));
+                    year = float.Parse(System.DateTime.Now.ToString("yyyy"));
                 }
-                if (mt / 12 > 1)
+                if (num_mes_all / 12 > 1)
                 {
-                    mt = mt - (int)Mathf.Floor((mt - 1) / 12) * 12;
+                    num_mes_all = num_mes_all - Mathf.Floor((num_mes_all - 1) / 12) * 12;
                 }
-                float mg;
+                float day;
                 if (float.Parse(System.DateTime.Now.ToString("dd")) > 28)
                 {
-                    mg = 28;
+                    day = 28;
                 }
                 else
                 {
-                    mg = float.Parse(System.DateTime.Now.ToString("dd"));
+                    day = float.Parse(System.DateTime.Now.ToString("dd"));
                 }
-                msg =  (mg < 10 ? "0" + mg.ToString() : mg.ToString()) + (mt < 10 ? "-0" : "-") + mt.ToString() + "-" + gg.ToString();
+                msg =  (day < 10 ? "0" + day.ToString() : day.ToString()) + (num_mes_all < 10 ? "-0" : "-") + num_mes_all.ToString() + "-" + year.ToString();
                 dataPer1.SetActive(true);
                 dataPer2.SetActive(false);
                 dataPer1.GetComponentInChildren<Text>().text = msg;
@@ -1986,15 +1976,15 @@ public partial class UI : Prime31.MonoBehaviourGUI
                 {
                     // With no menus shown, return to the main menu only if no window tagged wnd is
                     // still open.
-                    bool z0 = false;
+                    bool wndOpen = false;
                     foreach (GameObject go in GameObject.FindGameObjectsWithTag("wnd"))
                     {
                         if (go.activeSelf)
                         {
-                            z0 = true;
+                            wndOpen = true;
                         }
                     }
-                    if(! z0)
+                    if(! wndOpen)
                     {
                         fase = faze.main;
                     }

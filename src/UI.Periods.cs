@@ -347,13 +347,13 @@ public partial class UI : MonoBehaviourGUI
                 {
                     if (PlayerPrefs.GetInt("Snd") == 0)
                     {
-                        int sound = UnityEngine.Random.Range(0, 2);
+                        int snd = UnityEngine.Random.Range(0, 2);
 
-                        if (sound == 0)
+                        if (snd == 0)
                         {
                             win_hlop.GetComponent<AudioSource>().Play();
                         }
-                        if (sound == 1)
+                        if (snd == 1)
                         {
                             win_wuu.GetComponent<AudioSource>().Play();
                         }
@@ -367,17 +367,17 @@ public partial class UI : MonoBehaviourGUI
                         if (PlayerPrefs.GetInt("Snd") == 0)
                         {
 
-                            int sound = UnityEngine.Random.Range(0, 3);
+                            int snd = UnityEngine.Random.Range(0, 3);
 
-                            if (sound == 0)
+                            if (snd == 0)
                             {
                                 win1.GetComponent<AudioSource>().Play();
                             }
-                            if (sound == 1)
+                            if (snd == 1)
                             {
                                 win_one_hlop.GetComponent<AudioSource>().Play();
                             }
-                            if (sound == 2)
+                            if (snd == 2)
                             {
                                 win2_short.GetComponent<AudioSource>().Play();
                             }
